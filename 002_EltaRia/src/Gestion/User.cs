@@ -1,0 +1,138 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace EltaRia.Gestion
+{
+    public class User
+    {
+        private ListView listViewUSU;
+        public event UserLog OnUserLog;
+
+        public User(ListView listViewUSU)
+        {
+            this.listViewUSU = listViewUSU;
+        }
+
+        public void Clear()
+        {
+            listViewUSU.Items.Clear();
+        }
+
+        public bool Existe(string sUSU)
+        {
+            bool flag = false;
+            for (int i = 0; i < this.listViewUSU.Items.Count; i++)
+            {
+                if (this.listViewUSU.Items[i].Text == sUSU)
+                {
+                    flag = true;
+                    i = this.listViewUSU.Items.Count;
+                }
+            }
+            return flag;
+        }
+
+        public string GetSesion(string sUSU)
+        {
+            string str = "";
+            for (int i = 0; i < this.listViewUSU.Items.Count; i++)
+            {
+                if (this.listViewUSU.Items[i].Text == sUSU)
+                {
+                    str = this.listViewUSU.Items[i].SubItems[4].Text;
+                    i = this.listViewUSU.Items.Count;
+                }
+            }
+            return str;
+        }
+
+        public string GetOrdenador(string sUSU)
+        {
+            string str = "";
+            for (int i = 0; i < this.listViewUSU.Items.Count; i++)
+            {
+                if (this.listViewUSU.Items[i].Text == sUSU)
+                {
+                    str = this.listViewUSU.Items[i].SubItems[1].Text;
+                    i = this.listViewUSU.Items.Count;
+                }
+            }
+            return str;
+        }
+
+        public List<TUser> GetUsers()
+        {
+            List<TUser> list = new List<TUser>();
+            for (int i = 0; i < this.listViewUSU.Items.Count; i++)
+            {
+                TUser item = new TUser();
+                item.sUSU = this.listViewUSU.Items[i].Text; //USUARIO
+                item.sORD = this.listViewUSU.Items[i].SubItems[1].Text; //ORDENADOR
+                item.sTIP = this.listViewUSU.Items[i].SubItems[2].Text; //TIPO
+                item.sVER = this.listViewUSU.Items[i].SubItems[3].Text; //VERSION
+                item.sSES = this.listViewUSU.Items[i].SubItems[4].Text; //SESIÓN
+                item.sHOR = this.listViewUSU.Items[i].SubItems[5].Text; //HORA
+                list.Add(item);
+            }
+            return list;
+        }
+
+        public void Set(string sUSU, string sORD, string sTIP, string sVER, string sSES, string sHOR)
+        {
+            if (OnUserLog != null) OnUserLog("SET",sUSU, sORD, sTIP, sVER, sSES, sHOR);
+            try
+            {
+                for (int i = 0; i < this.listViewUSU.Items.Count; i++)
+                {
+                    if (this.listViewUSU.Items[i].SubItems[4].Text == sSES) //SESION
+                    {
+                        this.listViewUSU.Items.RemoveAt(i);
+                        break;
+                    }
+                }
+                ListViewItem item = new ListViewItem(sUSU);
+                item.SubItems.Add(sORD);
+                item.SubItems.Add(sTIP);
+                item.SubItems.Add(sVER);
+                item.SubItems.Add(sSES);
+                item.SubItems.Add(sHOR);
+                this.listViewUSU.Items.Add(item);
+            }
+            catch { }
+        }
+
+        public void Del(string sSES)
+        {
+            try
+            {
+                for (int i = 0; i < this.listViewUSU.Items.Count; i++)
+                {
+                    if (this.listViewUSU.Items[i].SubItems[4].Text == sSES) //SESION
+                    {
+                        if (OnUserLog != null) OnUserLog("DEL", this.listViewUSU.Items[i].Text, this.listViewUSU.Items[i].SubItems[1].Text, this.listViewUSU.Items[i].SubItems[2].Text, this.listViewUSU.Items[i].SubItems[3].Text, this.listViewUSU.Items[i].SubItems[4].Text, this.listViewUSU.Items[i].SubItems[5].Text);
+                        this.listViewUSU.Items.RemoveAt(i);
+                        break;
+                    }
+                }
+            }
+            catch { }
+        }
+
+        public void Del(string sUSU, string sORD)
+        {
+            try
+            {
+                for (int i = 0; i < this.listViewUSU.Items.Count; i++)
+                {
+                    if((this.listViewUSU.Items[i].Text == sUSU) && (listViewUSU.Items[i].SubItems[1].Text == sORD)) //USUARIO y ORDENADOR
+                    {
+                        if (OnUserLog != null) OnUserLog("DEL", this.listViewUSU.Items[i].Text, this.listViewUSU.Items[i].SubItems[1].Text, this.listViewUSU.Items[i].SubItems[2].Text, this.listViewUSU.Items[i].SubItems[3].Text, this.listViewUSU.Items[i].SubItems[4].Text, this.listViewUSU.Items[i].SubItems[5].Text);
+                        this.listViewUSU.Items.RemoveAt(i);
+                        i--;
+                    }
+                }
+            }
+            catch { }
+        }
+    }
+}
