@@ -16,6 +16,8 @@ using EltaRia.Gestion;
 
 namespace PDAServer
 {
+    public delegate void DelegateMensaje(String sINF, String sDES, String sMSG);
+
 	public partial class FMain : Form
     {
 #region Constantes

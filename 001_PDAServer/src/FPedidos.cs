@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using EltaRia.Datos;
-using EltaRia.Correo;
+using EltaRia.Conexion;
 
 namespace PDAServer
 {

@@ -84,22 +84,22 @@ namespace PDAServer {
             this.frmMAIN = frmMAIN;
             this.sckSER = new SerSocket(this);
             //Crear los Directorios
-            this.sPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
-            // Substring(6) strips the leading "file:\" that CodeBase leaves after
-            // GetDirectoryName; every sPath* folder below ends in a backslash, so file names are
-            // appended directly.
-            this.sPath = sPath.Substring(6)  + @"\";
-            this.sPathACT = this.sPath + @"act\";
-            this.sPathCFG = this.sPath + @"bd\";
-            this.sPathENV = this.sPath + @"env\";
-            this.sPathLIQ = this.sPath + @"liq\";
-            this.sPathLOG = this.sPath + @"log\";
-            this.sPathREC = this.sPath + @"rec\";
-            this.sPathPRO = this.sPath + @"pro\";
-            this.sPathFIC = this.sPath + @"fic\";
-            this.sPathSEG = this.sPath + @"seg\";
-            this.sPathPLT = this.sPath + @"plt\";
-            this.sPathTMP = this.sPath + @"tmp\";
+            // CodeBase is a file URI; its LocalPath is the program's folder on Windows and on Linux.
+            // Every sPath* folder below ends in the system's separator, so file names are appended
+            // directly.
+            this.sPath = Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
+            this.sPath = sPath + Path.DirectorySeparatorChar;
+            this.sPathACT = this.sPath + "act" + Path.DirectorySeparatorChar;
+            this.sPathCFG = this.sPath + "bd" + Path.DirectorySeparatorChar;
+            this.sPathENV = this.sPath + "env" + Path.DirectorySeparatorChar;
+            this.sPathLIQ = this.sPath + "liq" + Path.DirectorySeparatorChar;
+            this.sPathLOG = this.sPath + "log" + Path.DirectorySeparatorChar;
+            this.sPathREC = this.sPath + "rec" + Path.DirectorySeparatorChar;
+            this.sPathPRO = this.sPath + "pro" + Path.DirectorySeparatorChar;
+            this.sPathFIC = this.sPath + "fic" + Path.DirectorySeparatorChar;
+            this.sPathSEG = this.sPath + "seg" + Path.DirectorySeparatorChar;
+            this.sPathPLT = this.sPath + "plt" + Path.DirectorySeparatorChar;
+            this.sPathTMP = this.sPath + "tmp" + Path.DirectorySeparatorChar;
             
             // Both databases live in the bd folder; the journal path below is that of the
             // configuration database.

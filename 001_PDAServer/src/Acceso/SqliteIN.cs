@@ -5,7 +5,7 @@ using EltaRia.Gestion;
 using System.Data;
 using System.Data.SQLite;
 using System.Text;
-using PDAServer.Forms;
+using PDAServer;
 using System.Drawing;
 
 namespace PDAServer.Acceso

@@ -7,11 +7,7 @@ using System.Timers;
 
 namespace EltaRia.Conexion
 {
-    public delegate void ClienteConectado(Cliente xCliente, Boolean bOK);
-    public delegate void ClienteMensaje(Cliente xCliente, Mensaje xMSG);
-    public delegate void ClienteError(Cliente xCliente, String sCOD, String sSTR);
     public delegate void ClienteBytes(Cliente xCliente, Int32 iTOT, Int32 iPOS);
-    public delegate void ClienteTrace(Cliente xCliente, String sCOD, String sTXT);
 
     //-----------------------------------------------------------
     public class Cliente

@@ -7,6 +7,7 @@ using EltaRia.Conexion;
 using EltaRia.Datos;
 namespace EltaRia.Conexion
 {
+	public delegate void EMailCompleted(EMail xMail, Gestion.Docum xDocu);
 	/// <summary>
 	/// Sends one message through SMTP and always reports back by raising OnCompleted with the same
 	/// Docum; an empty sERR after the event means success, otherwise it holds the reason.

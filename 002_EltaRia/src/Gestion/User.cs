@@ -1,8 +1,11 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
+using EltaRia.Conexion;
 
 namespace EltaRia.Gestion
 {
+    public delegate void UserLog(string sMOD, string sUSU, string sORD, string sTIP, string sVER, string sSES, string sHOR);
+
     public class User
     {
         private ListView listViewUSU;
@@ -60,12 +63,12 @@ namespace EltaRia.Gestion
             return str;
         }
 
-        public List<TUser> GetUsers()
+        public List<Usuario> GetUsers()
         {
-            List<TUser> list = new List<TUser>();
+            List<Usuario> list = new List<Usuario>();
             for (int i = 0; i < this.listViewUSU.Items.Count; i++)
             {
-                TUser item = new TUser();
+                Usuario item = new Usuario();
                 item.sUSU = this.listViewUSU.Items[i].Text; //USUARIO
                 item.sORD = this.listViewUSU.Items[i].SubItems[1].Text; //ORDENADOR
                 item.sTIP = this.listViewUSU.Items[i].SubItems[2].Text; //TIPO
