@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace PDAServer.Tests
@@ -5,9 +6,11 @@ namespace PDAServer.Tests
     public class ArranqueTests
     {
         [Fact]
-        public void VersionDeAplicacion()
+        public void ArrancaYCreaLasCarpetas()
         {
-            Assert.Equal("©APP÷PDAServer.exe#0.0.0.0#0000/00/00 00:00", new PDAServer.Version("PDAServer.exe").ToString());
+            FMain frm = Entorno.Arrancar(17401);
+            Assert.True(Directory.Exists(Entorno.sPath + "env"));
+            Entorno.Cerrar(frm);
         }
     }
 }
