@@ -389,7 +389,7 @@ namespace PDAServer.Acceso
                             sqlcmd.Parameters.Add(new SQLiteParameter("@POBLACION", sLINEA.Substring(79, 36).Trim()));
                             sqlcmd.Parameters.Add(new SQLiteParameter("@PROVINCIA", sLINEA.Substring(115, 20).Trim()));
                             sqlcmd.Parameters.Add(new SQLiteParameter("@TELEFONOS", sLINEA.Substring(135, 30).Trim()));
-                            sqlcmd.Parameters.Add(new SQLiteParameter("@OBSERVACION1", sLINEA.Substring(168, 30).Trim()));
+                            sqlcmd.Parameters.Add(new SQLiteParameter("@OBSERVACION1", sLINEA.Substring(165, 30).Trim()));
                             sqlcmd.Parameters.Add(new SQLiteParameter("@OBSERVACION2", sLINEA.Substring(195, 30).Trim()));
                             sqlcmd.Parameters.Add(new SQLiteParameter("@IVASN", sLINEA.Substring(225, 1)));
                             sqlcmd.Parameters.Add(new SQLiteParameter("@REQSN", sLINEA.Substring(226, 1)));
