@@ -1,15 +1,30 @@
 using System;
+using System.Configuration;
 using System.Windows.Forms;
 
 namespace EltaRia.Componentes
 {
-    // SKELETON: issue 3 fills it.
-    public class UCWeb : UserControl
+    //-----------------------------------------------------------
+    //--PESTAÑA WEB: ABRE LA DIRECCION DE appSettings "WebGesco" Y PASA SU TEXTO DE ESTADO A LA APLICACION.
+    public partial class UCWeb : UserControl
     {
         public event UCMainAplicacion OnAplicacion;
 
+        //-------------------------------------------------------
         public UCWeb()
         {
+            InitializeComponent();
+
+            webBrowserWEB.Navigate(ConfigurationManager.AppSettings["WebGesco"]);
+        }
+
+        //-------------------------------------------------------
+        private void webBrowserWEB_StatusTextChanged(object sender, EventArgs e)
+        {
+            if (OnAplicacion != null)
+            {
+                OnAplicacion(this, "Informacion", webBrowserWEB.StatusText);
+            }
         }
     }
 }
