@@ -344,7 +344,9 @@ namespace EltaRia.Conexion
                     {
                         if (bEnv == true)
                         {
-                            this.Enviar("@$");
+                            Byte[] BtPQT = this.Inflate("@$", null);
+                            SocketError eERR;
+                            SckCB.Send(BtPQT, 0, BtPQT.Length, SocketFlags.None, out eERR);
                         }
                         SckCB.Close();
                     }

@@ -542,9 +542,8 @@ namespace EltaRia.Conexion
 					// SI ES NULL QUITO
 					if (LstCLI[i] == null)
 					{
-						// Removing at i moves the next entry into i. The loop then passes it, so
-						// it is checked on a later call.
-						LstCLI.RemoveAt(i);
+						// Removing at i moves the next entry into i, so i steps back to check it.
+						LstCLI.RemoveAt(i--);
 					}
 					else
 					{
@@ -557,9 +556,8 @@ namespace EltaRia.Conexion
 						// COMPARO
 						if (fCLI.Ticks < fCOM.Ticks)
 						{
-							// RemoveClient also shortens the list, so the entry after this one is
-							// handled the same way.
-							RemoveClient((Cliente)LstCLI[i]);
+							// RemoveClient also shortens the list, so i steps back the same way.
+							RemoveClient((Cliente)LstCLI[i--]);
 						}
 					}
 				} // END FOR
@@ -593,6 +591,7 @@ namespace EltaRia.Conexion
 					zCLI.OnCliConectado += new ClienteConectado(this.CLI_OnCliConectado);
 					zCLI.OnCliMensaje += new ClienteMensaje(this.CLI_OnCliMensaje);
 					zCLI.OnCliError += new ClienteError(this.CLI_OnCliError);
+					zCLI.OnCliTrace += new ClienteTrace(this.CLI_OnCliTrace);
 
 					// ASOCIAR
 					try

@@ -340,17 +340,16 @@ namespace EltaRia.Datos
                 {
                     String sCOND = "";
                     String[] xCAT = null;
+                    bACK = false;
                     if (xVAL[iCond].IndexOf(">=") > 0)
                     {
                         sCOND = ">=";
-                        xVAL[iCond] = xVAL[iCond].Replace("=", "");
-                        xCAT = xVAL[iCond].Split('>');
+                        xCAT = xVAL[iCond].Replace("=", "").Split('>');
                     }
                     else if (xVAL[iCond].IndexOf("<=") > 0)
                     {
                         sCOND = "<=";
-                        xVAL[iCond] = xVAL[iCond].Replace("=", "");
-                        xCAT = xVAL[iCond].Split('<');
+                        xCAT = xVAL[iCond].Replace("=", "").Split('<');
                     }
                     else if (xVAL[iCond].IndexOf('=') > 0)
                     {
@@ -453,14 +452,14 @@ namespace EltaRia.Datos
 
                     if (bACK == false)
                     {
-                        if (sMODO == "|")
-                        {
-                            bACK = true;
-                        }
-                        else if (sMODO == "&")
+                        if (sMODO == "&")
                         {
                             break;
                         }
+                    }
+                    else if (sMODO == "|")
+                    {
+                        break;
                     }
                 }
 

@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+namespace EltaRia.Tests
+{
+    //-----------------------------------------------------------
+    //--SERVIDOR SMTP MINIMO PARA LAS PRUEBAS: ESCUCHA EN 127.0.0.1, ATIENDE UNA CONEXION CADA VEZ
+    //--(EHLO/HELO, MAIL, RCPT, DATA, QUIT) Y GUARDA EL TEXTO DE CADA DATA Y LOS DESTINOS (RCPT).
+    public class SmtpLocal
+    {
+        private TcpListener xLIS = null;
+        private Thread xHIL = null;
+        private List<String> hMSG = new List<String>();
+        private List<String> hRCP = new List<String>();
+
+        //-------------------------------------------------------
+        public SmtpLocal(Int32 iPort)
+        {
+            xLIS = new TcpListener(IPAddress.Loopback, iPort);
+        }
+
+        //-------------------------------------------------------
+        public List<String> Mensajes
+        {
+            get { lock (hMSG) { return new List<String>(hMSG); } }
+        }
+
+        //-------------------------------------------------------
+        public List<String> Destinos
+        {
+            get { lock (hMSG) { return new List<String>(hRCP); } }
+        }
+
+        //-------------------------------------------------------
+        public void Start()
+        {
+            xLIS.Start();
+            xHIL = new Thread(Escuchar);
+            xHIL.IsBackground = true;
+            xHIL.Start();
+        }
+
+        //-------------------------------------------------------
+        public void Stop()
+        {
+            xLIS.Stop();
+            xHIL.Join(5000);
+        }
+
+        //-------------------------------------------------------
+        private void Escuchar()
+        {
+            try
+            {
+                while (true)
+                {
+                    using (TcpClient xCLI = xLIS.AcceptTcpClient())
+                    {
+                        this.Atender(xCLI);
+                    }
+                }
+            }
+            catch
+            {
+                //--STOP CIERRA EL LISTENER Y TERMINA EL BUCLE.
+            }
+        }
+
+        //-------------------------------------------------------
+        private void Atender(TcpClient xCLI)
+        {
+            try
+            {
+                NetworkStream xNET = xCLI.GetStream();
+                xNET.ReadTimeout = 10000;
+                StreamReader xLEE = new StreamReader(xNET, Encoding.ASCII);
+                StreamWriter xESC = new StreamWriter(xNET, Encoding.ASCII);
+                xESC.NewLine = "\r\n";
+                xESC.AutoFlush = true;
+                xESC.WriteLine("220 localhost SMTP");
+
+                String sLIN = "";
+                while ((sLIN = xLEE.ReadLine()) != null)
+                {
+                    String sCMD = sLIN.Length > 4 ? sLIN.Substring(0, 4).ToUpperInvariant() : sLIN.ToUpperInvariant();
+                    switch (sCMD)
+                    {
+                        case "EHLO":
+                        case "HELO":
+                            xESC.WriteLine("250 localhost");
+                            break;
+                        case "RCPT":
+                            lock (hMSG) { hRCP.Add(sLIN.Substring(sLIN.IndexOf(':') + 1).Trim(' ', '<', '>')); }
+                            xESC.WriteLine("250 OK");
+                            break;
+                        case "DATA":
+                            xESC.WriteLine("354 Fin con <CRLF>.<CRLF>");
+                            StringBuilder sbDAT = new StringBuilder();
+                            while ((sLIN = xLEE.ReadLine()) != null && sLIN != ".")
+                            {
+                                sbDAT.Append(sLIN.StartsWith("..") ? sLIN.Substring(1) : sLIN).Append("\r\n");
+                            }
+                            lock (hMSG) { hMSG.Add(sbDAT.ToString()); }
+                            xESC.WriteLine("250 OK");
+                            break;
+                        case "QUIT":
+                            xESC.WriteLine("221 Adios");
+                            return;
+                        default:
+                            xESC.WriteLine("250 OK");
+                            break;
+                    }
+                }
+            }
+            catch
+            {
+                //--UN CLIENTE QUE SE CAE NO PARA EL SERVIDOR.
+            }
+        }
+    }
+}
