@@ -198,8 +198,9 @@ namespace PDAServer
                                 LSIT.SubItems.Add(Util.ToNumber(sLinea.Substring(27, 6)));
                                 LSIT.SubItems.Add(Util.ToNumber(sLinea.Substring(33, 6)));
                                 // Amount is six integer digits at 39 and two decimals at 45,
-                                // joined with a dot; e.g. "001234"+"56" gives "001234.56".
-                                LSIT.SubItems.Add(Util.ToNumber(sLinea.Substring(39, 6) + "." + sLinea.Substring(45, 2)));
+                                // joined with the culture's decimal separator, which ToNumber parses with;
+                                // e.g. "001234"+"56" gives "001234,56" under es-ES.
+                                LSIT.SubItems.Add(Util.ToNumber(sLinea.Substring(39, 6) + System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + sLinea.Substring(45, 2)));
                                 LSIT.SubItems.Add(Util.ToNumber(sLinea.Substring(47, 6)));
                                 LSIT.SubItems.Add(Util.ToNumber(sLinea.Substring(53, 6)));
 

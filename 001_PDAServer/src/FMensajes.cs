@@ -172,9 +172,9 @@ namespace PDAServer
 						textBoxFECENV.Text					= myReaderPDA.GetString( myReaderPDA.GetOrdinal( "FECENV" ) );
 						textBoxFECREC.Text					= myReaderPDA.GetString( myReaderPDA.GetOrdinal( "FECREC" ) );
 
-						// A row whose FECREC reads "SI" has both delete and send disabled; any
+						// A received row (MSGREC "SI") has both delete and send disabled; any
 						// other value leaves them enabled.
-						if( myReaderPDA.GetString( myReaderPDA.GetOrdinal( "FECREC" ) ) == "SI" )
+						if( myReaderPDA.GetString( myReaderPDA.GetOrdinal( "MSGREC" ) ) == "SI" )
 						{
 							toolStripButtonDEL.Enabled		= false;
 							toolStripButtonENV.Enabled		= false;

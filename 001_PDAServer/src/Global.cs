@@ -364,9 +364,7 @@ namespace PDAServer {
                                     csCMDCFG.Parameters.AddWithValue("@EMPCOD", sEMPCOD);
                                     SQLiteDataReader csEMP = csCMDCFG.ExecuteReader();
                                     if (csEMP.Read()) {
-                                        // The SMTP user name is read from the same column as the
-                                        // password.
-                                        sSMTPUSU = csEMP.GetString(csEMP.GetOrdinal("EMPPSW")); 
+                                        sSMTPUSU = csEMP.GetString(csEMP.GetOrdinal("EMPUSU")); 
                                         sSMTPPSW = csEMP.GetString(csEMP.GetOrdinal("EMPPSW"));
                                         sFRADIR = csEMP.GetString(csEMP.GetOrdinal("EMPMAI"));
                                         sPOP3DIR = csEMP.GetString(csEMP.GetOrdinal("EMPPOP3"));

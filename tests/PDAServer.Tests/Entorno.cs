@@ -46,10 +46,14 @@ namespace PDAServer.Tests
             }
         }
 
-        /// <summary>Fresh folders and a settings table whose only record sets the server's port.</summary>
-        public static FMain Arrancar(int iPort)
+        /// <summary>
+        /// Fresh folders and a settings table whose only record sets the server's port; acANT, if
+        /// given, runs after the cleaning, before the window is built.
+        /// </summary>
+        public static FMain Arrancar(int iPort, Action acANT = null)
         {
             Limpiar();
+            if (acANT != null) acANT();
             Tabla csTAB = new Tabla();
             csTAB.Open(sPathBD + Global.PDASER);
             Register rgTAB = new Register();
