@@ -1,6 +1,9 @@
 using System;
+using System.Data.SQLite;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using EltaRia.Datos;
 using Xunit;
 
@@ -46,10 +49,14 @@ namespace PDAServer.Tests
             }
         }
 
-        /// <summary>Fresh folders and a settings table whose only record sets the server's port.</summary>
-        public static FMain Arrancar(int iPort)
+        /// <summary>
+        /// Fresh folders and a settings table whose only record sets the server's port; acANT, if
+        /// given, runs after the cleaning, before the window is built.
+        /// </summary>
+        public static FMain Arrancar(int iPort, Action acANT = null)
         {
             Limpiar();
+            if (acANT != null) acANT();
             Tabla csTAB = new Tabla();
             csTAB.Open(sPathBD + Global.PDASER);
             Register rgTAB = new Register();
@@ -70,6 +77,73 @@ namespace PDAServer.Tests
         {
             Glo(frm).sckSER.Desconectar();
             frm.Dispose();
+        }
+
+        /// <summary>A private control (or field) of a window.</summary>
+        public static T Campo<T>(object oFRM, string sNOM)
+        {
+            return (T)oFRM.GetType().GetField(sNOM, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(oFRM);
+        }
+
+        public static void Poner(Form frmVEN, string sNOM, string sTXT)
+        {
+            Campo<Control>(frmVEN, sNOM).Text = sTXT;
+        }
+
+        public static void Pulsar(Form frmVEN, string sNOM)
+        {
+            Campo<ToolStripButton>(frmVEN, sNOM).PerformClick();
+        }
+
+        public static string Estado(Form frmVEN)
+        {
+            return Campo<ToolStripStatusLabel>(frmVEN, "toolStripStatusLabelINF").Text;
+        }
+
+        /// <summary>Answers OK to the next question box of this thread (the box runs its own loop).</summary>
+        public static void Aceptar()
+        {
+            Timer tmrMSG = new Timer() { Interval = 100 };
+            tmrMSG.Tick += delegate
+            {
+                Form frmMSG = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (frmMSG != null)
+                {
+                    tmrMSG.Dispose();
+                    frmMSG.DialogResult = DialogResult.OK;
+                }
+            };
+            tmrMSG.Start();
+        }
+
+        /// <summary>Clicks Eliminar and answers OK to "Desea BORRAR el Registro".</summary>
+        public static void Borrar(Form frmVEN)
+        {
+            Aceptar();
+            Pulsar(frmVEN, "toolStripButtonDEL");
+        }
+
+        public static object Sql(Global csGLO, string sSQL, bool bDAT = false)
+        {
+            using (SQLiteConnection csCON = new SQLiteConnection(bDAT ? csGLO.sAccDAT : csGLO.sAccCFG))
+            {
+                csCON.Open();
+                SQLiteCommand csCMD = csCON.CreateCommand();
+                csCMD.CommandText = sSQL;
+                return csCMD.ExecuteScalar();
+            }
+        }
+
+        public static string Texto(Global csGLO, string sSQL)
+        {
+            return Convert.ToString(Sql(csGLO, sSQL));
+        }
+
+        /// <summary>Each row of a list as its cells joined by ';'.</summary>
+        public static string[] Filas(ListView listView)
+        {
+            return listView.Items.Cast<ListViewItem>()
+                           .Select(i => string.Join(";", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
         }
     }
 }

@@ -1,189 +1,180 @@
 using System;
 using System.Data.SQLite;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using EltaRia.Datos;
 using Xunit;
+using static PDAServer.Tests.Entorno;
 
 namespace PDAServer.Tests
 {
-    /// <summary>
-    /// Each window is driven as the operator does: boxes filled, toolbar buttons clicked, the
-    /// delete question answered OK, a list item selected.
-    /// </summary>
+    /// <summary>FEmpresas, FMensajes, FLog, FPedidos and FLiquidacion, run through their own handlers.</summary>
     public class VentanasTests
     {
-        private static T Campo<T>(Form frmVEN, string sNOM)
+        [Fact]
+        public void EmpresaSeGuardaListaLeeYBorraConSusUsuariosYPdas()
         {
-            return (T)frmVEN.GetType().GetField(sNOM, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(frmVEN);
-        }
+            FMain frm = Arrancar(17500);
+            Global csGLO = Glo(frm);
+            FEmpresas frmEMP = new FEmpresas(csGLO);
+            frmEMP.Show();
+            Campo<TextBox>(frmEMP, "textBoxEMPCOD").Text = "01";
+            Campo<TextBox>(frmEMP, "textBoxEMPNOM").Text = "Uno";
+            Campo<TextBox>(frmEMP, "textBoxBZNUSU").Text = "buzon";
+            Campo<TextBox>(frmEMP, "textBoxPTHDOC").Text = "/doc";
+            Pulsar(frmEMP, "toolStripButtonGUA");
+            Campo<TextBox>(frmEMP, "textBoxEMPNOM").Text = "Uno bis";
+            Pulsar(frmEMP, "toolStripButtonGUA");
+            ListView listViewEMP = Campo<ListView>(frmEMP, "listViewEMP");
+            Assert.Equal("Registro Guardado", Campo<ToolStripStatusLabel>(frmEMP, "toolStripStatusLabelINF").Text);
+            Assert.Equal(new[] { "01;Uno bis" }, Filas(listViewEMP));
 
-        private static void Poner(Form frmVEN, string sNOM, string sTXT)
-        {
-            Campo<Control>(frmVEN, sNOM).Text = sTXT;
-        }
+            Pulsar(frmEMP, "toolStripButtonNEW");
+            listViewEMP.Items[0].Selected = true;
+            Assert.Equal(new[] { "Uno bis", "buzon", "/doc" },
+                         new[] { "textBoxEMPNOM", "textBoxBZNUSU", "textBoxPTHDOC" }.Select(c => Campo<TextBox>(frmEMP, c).Text));
 
-        private static void Pulsar(Form frmVEN, string sNOM)
-        {
-            Campo<ToolStripButton>(frmVEN, sNOM).PerformClick();
-        }
-
-        private static string Estado(Form frmVEN)
-        {
-            return Campo<ToolStripStatusLabel>(frmVEN, "toolStripStatusLabelINF").Text;
-        }
-
-        /// <summary>Clicks Eliminar and answers OK to "Desea BORRAR el Registro".</summary>
-        private static void Borrar(Form frmVEN)
-        {
-            Timer tmRES = new Timer();
-            tmRES.Interval = 100;
-            tmRES.Tick += delegate
-            {
-                foreach (Form frmALE in Application.OpenForms)
-                {
-                    if (frmALE.Text == "ALERTA")
-                    {
-                        tmRES.Stop();
-                        frmALE.DialogResult = DialogResult.OK;
-                        return;
-                    }
-                }
-            };
-            tmRES.Start();
-            Pulsar(frmVEN, "toolStripButtonDEL");
-            tmRES.Dispose();
-        }
-
-        private static string Leer(Global csGLO, string sSQL)
-        {
-            using (SQLiteConnection dbCxn = new SQLiteConnection(csGLO.sAccCFG))
-            {
-                dbCxn.Open();
-                SQLiteCommand dbCmd = dbCxn.CreateCommand();
-                dbCmd.CommandText = sSQL;
-                return Convert.ToString(dbCmd.ExecuteScalar());
-            }
+            Sql(csGLO, "INSERT INTO USU (USUCOD, EMPCOD) VALUES ('U001', '01'), ('U002', '02');" +
+                       "INSERT INTO PDA (PDACOD, EMPCOD) VALUES ('P001', '01')");
+            Aceptar();
+            Pulsar(frmEMP, "toolStripButtonDEL");
+            Assert.Empty(listViewEMP.Items);
+            Assert.Equal("U002", Sql(csGLO, "SELECT group_concat(USUCOD) FROM USU"));
+            Assert.Equal(0L, Sql(csGLO, "SELECT count(*) FROM PDA"));
+            frmEMP.Dispose();
+            Cerrar(frm);
         }
 
         [Fact]
-        public void UsuariosGuardaListaYBorra()
+        public void MensajeSeGuardaAUnUsuarioYATodosSeListaYSeBorra()
         {
-            FMain frm = Entorno.Arrancar(17410);
-            Global csGLO = Entorno.Glo(frm);
-            FUsuarios frmUSU = new FUsuarios(csGLO);
-            frmUSU.Show();
-            Poner(frmUSU, "textBoxUSUCOD", "V001");
-            Poner(frmUSU, "comboBoxEMPCOD", "E1");
-            Poner(frmUSU, "textBoxUSUNOM", "Vendedor");
-            Poner(frmUSU, "textBoxUSUMAI", "v@x.es");
-            Poner(frmUSU, "comboBoxUSUTIP", "DROIPLUS");
-            Poner(frmUSU, "textBoxUSUDAT", "resto");
-            Pulsar(frmUSU, "toolStripButtonGUA");
-            Assert.Equal("Registro Guardado", Estado(frmUSU));
-            // TraspasoENV takes the type before the '#'.
-            Assert.Equal("DROIPLUS#resto", Leer(csGLO, "SELECT USUDAT FROM USU WHERE USUCOD='V001' AND EMPCOD='E1' AND USUMAI='v@x.es'"));
+            FMain frm = Arrancar(17501);
+            Global csGLO = Glo(frm);
+            Sql(csGLO, "INSERT INTO EMP (EMPCOD) VALUES ('01');" +
+                       "INSERT INTO USU (USUCOD, EMPCOD) VALUES ('U001', '01'), ('U002', '01'), ('U003', '02')");
+            Sql(csGLO, "INSERT INTO MSG (EMPCOD, MSGTIP, MSGREC, USUREC, FECENV, FECREC) " +
+                       "VALUES ('01', 'MSJ', 'SI', 'U001', '2020/01/01 10:00', '2020/01/01 10:05')", true);
+            FMensajes frmMSG = new FMensajes(csGLO);
+            frmMSG.Show();
+            Campo<ComboBox>(frmMSG, "comboBoxUSUREC").Text = "U002";
+            Campo<TextBox>(frmMSG, "textBoxMSGTXT").Text = "Hola, mundo";
+            Pulsar(frmMSG, "toolStripButtonENV");
+            Campo<ComboBox>(frmMSG, "comboBoxUSUREC").Text = "ALL";
+            Campo<TextBox>(frmMSG, "textBoxMSGTXT").Text = "A todos";
+            Pulsar(frmMSG, "toolStripButtonENV");
+            ListView listViewMSG = Campo<ListView>(frmMSG, "listViewMSG");
+            Assert.Equal(new[] { "U002 Hola. mundo", "U001 A todos", "U002 A todos" }, Recibe(listViewMSG));
 
-            ListView lvUSU = Campo<ListView>(frmUSU, "listViewUSU");
-            Assert.Equal("V001|E1|Vendedor", lvUSU.Items[0].Text + "|" + lvUSU.Items[0].SubItems[1].Text + "|" + lvUSU.Items[0].SubItems[2].Text);
-            Pulsar(frmUSU, "toolStripButtonNEW");
-            lvUSU.Items[0].Selected = true;
-            Assert.Equal("DROIPLUS", Campo<Control>(frmUSU, "comboBoxUSUTIP").Text);
-            Assert.Equal("v@x.es", Campo<Control>(frmUSU, "textBoxUSUMAI").Text);
+            Campo<DateTimePicker>(frmMSG, "dateTimePickerFECHAS").Value = new DateTime(2020, 1, 1);
+            Campo<DateTimePicker>(frmMSG, "dateTimePickerFECDES").Value = new DateTime(2020, 1, 1);
+            Assert.Equal("2020/01/01 10:00", listViewMSG.Items.Cast<ListViewItem>().Single().SubItems[2].Text);
 
-            Borrar(frmUSU);
-            Assert.Equal("Registro Eliminado", Estado(frmUSU));
-            Assert.Empty(lvUSU.Items);
-            Assert.Equal("0", Leer(csGLO, "SELECT COUNT(*) FROM USU"));
-            frmUSU.Dispose();
-            Entorno.Cerrar(frm);
+            // A received message can be neither sent again nor deleted.
+            listViewMSG.Items[0].Selected = true;
+            Assert.False(Campo<ToolStripButton>(frmMSG, "toolStripButtonENV").Enabled);
+
+            Pulsar(frmMSG, "toolStripButtonLEE");
+            listViewMSG.Items[1].Checked = true;
+            Aceptar();
+            Pulsar(frmMSG, "toolStripButtonDEL");
+            Assert.Equal(3L, Sql(csGLO, "SELECT count(*) FROM MSG", true));
+            Assert.Equal(new[] { "U002 Hola. mundo", "U002 A todos" }, Recibe(listViewMSG));
+            frmMSG.Dispose();
+            Cerrar(frm);
+        }
+
+        private static string[] Recibe(ListView listViewMSG)
+        {
+            return listViewMSG.Items.Cast<ListViewItem>().Select(i => i.SubItems[5].Text + " " + i.SubItems[7].Text).ToArray();
         }
 
         [Fact]
-        public void PdasGuardaListaYBorra()
+        public void LogSeListaDelMasNuevoSeVeYSeBorranLosMarcados()
         {
-            FMain frm = Entorno.Arrancar(17411);
-            Global csGLO = Entorno.Glo(frm);
-            FPdas frmPDA = new FPdas(csGLO);
-            frmPDA.Show();
-            Poner(frmPDA, "textBoxPDACOD", "P1");
-            Poner(frmPDA, "comboBoxEMPCOD", "E1");
-            Poner(frmPDA, "textBoxPDANOM", "Terminal");
-            Pulsar(frmPDA, "toolStripButtonGUA");
-            Assert.Equal("E1|Terminal", Leer(csGLO, "SELECT EMPCOD || '|' || PDANOM FROM PDA WHERE PDACOD='P1'"));
+            FMain frm = Arrancar(17502);
+            Global csGLO = Glo(frm);
+            File.WriteAllText(csGLO.sPathLOG + "20200101.log", "viejo");
+            File.WriteAllText(csGLO.sPathLOG + "20200102.log", "linea 1\nlinea 2\n");
+            File.SetLastWriteTime(csGLO.sPathLOG + "20200101.log", DateTime.Now.AddDays(-2));
+            File.SetLastWriteTime(csGLO.sPathLOG + "20200102.log", DateTime.Now.AddDays(-1));
+            FLog frmLOG = new FLog(csGLO);
+            frmLOG.Show();
+            ListView listViewLOG = Campo<ListView>(frmLOG, "listViewLOG");
+            Assert.Equal(new[] { "20200102.log", "20200101.log" }, Filas(listViewLOG).Where(s => s.StartsWith("2020")));
 
-            ListView lvPDA = Campo<ListView>(frmPDA, "listViewPDA");
-            Pulsar(frmPDA, "toolStripButtonNEW");
-            lvPDA.Items[0].Selected = true;
-            Assert.Equal("Terminal", Campo<Control>(frmPDA, "textBoxPDANOM").Text);
+            listViewLOG.Items.Cast<ListViewItem>().First(i => i.Text == "20200102.log").Selected = true;
+            Assert.Equal(new[] { "linea 1", "linea 2" }, Campo<ListBox>(frmLOG, "listBoxLOG").Items.Cast<string>());
 
-            Borrar(frmPDA);
-            Assert.Empty(lvPDA.Items);
-            Assert.Equal("0", Leer(csGLO, "SELECT COUNT(*) FROM PDA"));
-            frmPDA.Dispose();
-            Entorno.Cerrar(frm);
+            Pulsar(frmLOG, "toolStripButtonTOD");
+            Assert.True(Campo<ToolStripButton>(frmLOG, "toolStripButtonDEL").Enabled);
+            Pulsar(frmLOG, "toolStripButtonDEL");
+            Assert.Empty(Directory.GetFiles(csGLO.sPathLOG, "2020*"));
+            Assert.DoesNotContain(Filas(listViewLOG), s => s.StartsWith("2020"));
+            frmLOG.Dispose();
+            Cerrar(frm);
         }
 
-        /// <summary>TIPO and CODIGO together name a record: saving again replaces its VALOR.</summary>
         [Fact]
-        public void ConfiguracionGuardaListaYBorra()
+        public void PedidosSeListanPorUsuarioYFechasConElTotal()
         {
-            FMain frm = Entorno.Arrancar(17412);
-            FConfiguracion frmCFG = new FConfiguracion(Entorno.Glo(frm));
-            frmCFG.Show();
-            foreach (string sREG in new[] { "01|000001|A", "02|000001|B", "01|000001|C" })
-            {
-                string[] sCAM = sREG.Split('|');
-                Poner(frmCFG, "textBoxTIPO", sCAM[0]);
-                Poner(frmCFG, "textBoxCODIGO", sCAM[1]);
-                Poner(frmCFG, "textBoxVALOR", sCAM[2]);
-                Pulsar(frmCFG, "toolStripButtonGUA");
-            }
-            ListView lvCFG = Campo<ListView>(frmCFG, "listViewCFG");
-            Assert.Equal(2, lvCFG.Items.Count);
-            Assert.Equal("C", lvCFG.Items[0].SubItems[2].Text);
-
-            lvCFG.Items[0].Selected = true;
-            Borrar(frmCFG);
-            Assert.Equal("Registro Eliminado", Estado(frmCFG));
-
+            FMain frm = Arrancar(17503);
+            Global csGLO = Glo(frm);
+            string sHOY = DateTime.Now.ToString("yyyy/MM/dd") + " 09:30";
             Tabla csTAB = new Tabla();
-            csTAB.Open(Entorno.sPathBD + Global.CFGVER);
-            Register rgCFG = csTAB.Read();
-            Assert.Equal("02|000001|B", rgCFG.GetDato("TIPO").Texto + "|" + rgCFG.GetDato("CODIGO").Texto + "|" + rgCFG.GetDato("VALOR").Texto);
-            Assert.Null(csTAB.Read());
+            csTAB.Open(csGLO.sPathCFG + csGLO.SERPED);
+            foreach (string[] aPED in new[] { new[] { "U001", "1", sHOY, "2", "3", "1", "0" },
+                                              new[] { "U002", "2", sHOY, "5", "5", "5", "5" },
+                                              new[] { "U001", "3", sHOY, "1", "1", "1", "1" },
+                                              new[] { "U001", "4", "2020/01/01 10:00", "9", "9", "9", "9" } })
+            {
+                Register rgPED = new Register();
+                rgPED.SetDato(new Dato("PEDUSU", aPED[0]));
+                rgPED.SetDato(new Dato("PEDNUM", aPED[1]));
+                rgPED.SetDato(new Dato("PEDFEC", aPED[2]));
+                rgPED.SetDato(new Dato("PEDFAC", aPED[3]));
+                rgPED.SetDato(new Dato("PEDPED", aPED[4]));
+                rgPED.SetDato(new Dato("PEDCOB", aPED[5]));
+                rgPED.SetDato(new Dato("PEDINC", aPED[6]));
+                rgPED.SetDato(new Dato("PEDKEY", "K" + aPED[1]));
+                csTAB.Write(rgPED);
+            }
             csTAB.Close();
-            frmCFG.Dispose();
-            Entorno.Cerrar(frm);
+            FPedidos frmPED = new FPedidos(csGLO);
+            frmPED.Show();
+            Campo<ComboBox>(frmPED, "comboBoxUSU").Text = "U001";
+            ListView listViewPED = Campo<ListView>(frmPED, "listViewPED");
+            Assert.Equal(new[] { "U001;1;" + sHOY + ";2;3;1;0;K1", "U001;3;" + sHOY + ";1;1;1;1;K3", ";;TOTAL;3;4;2;1;" },
+                         Filas(listViewPED));
+            frmPED.Dispose();
+            Cerrar(frm);
         }
 
-        /// <summary>The saved keys and port are what the main window's check reads back.</summary>
         [Fact]
-        public void ActivacionGuardaYVuelveAComprobar()
+        public void LiquidacionesSeListanPorUsuarioYFechasYSeExportanACsv()
         {
-            FMain frm = Entorno.Arrancar(17413);
-            Global csGLO = Entorno.Glo(frm);
-            FActivacion frmACT = new FActivacion(csGLO);
-            frmACT.Show();
-            Assert.Equal("17413", Campo<Control>(frmACT, "textBoxSERPOR").Text);
-            Poner(frmACT, "textBoxREGLIC", "CLAVE-TOTAL");
-            Poner(frmACT, "textBoxREGACT", "CLAVE-ACTIVA");
-            Poner(frmACT, "textBoxSERPOR", "17414");
-            Pulsar(frmACT, "toolStripButtonGUA");
+            FMain frm = Arrancar(17504);
+            Global csGLO = Glo(frm);
+            Sql(csGLO, "INSERT INTO USU (USUCOD) VALUES ('U001'), ('U002')");
+            string sHOY = DateTime.Now.ToString("yyyyMMdd");
+            File.WriteAllLines(csGLO.sPathLIQ + "liq.txt", new[] {
+                sHOY + "U001R01" + "000001000002000003000004" + "00123456" + "000005000006",
+                sHOY + "U002R02" + "000009000009000009000009" + "00000900" + "000009000009",
+                DateTime.Now.AddDays(-40).ToString("yyyyMMdd") + "U001R01" + "000007000007000007000007" + "00000700" + "000007000007" });
+            FLiquidacion frmLIQ = new FLiquidacion(csGLO);
+            frmLIQ.Show();
+            ListView listViewLIQ = Campo<ListView>(frmLIQ, "listViewLIQ");
+            Assert.Equal(2, listViewLIQ.Items.Count);
+            Campo<ToolStripComboBox>(frmLIQ, "toolStripComboBoxUSU").Text = "U001";
+            string sLIN = DateTime.Now.ToString("dd/MM/yyyy") + ";U001;R01;1;2;3;4;1234,56;5;6";
+            Assert.Equal(new[] { sLIN }, Filas(listViewLIQ));
 
-            Assert.Equal("CLAVE-TOTAL", csGLO.ClaveTotales);
-            Assert.Equal("CLAVE-ACTIVA", csGLO.ClaveActivas);
-            Assert.Equal(17414, csGLO.iPort);
-            Assert.NotEqual("", csGLO.FechaUltima);
-            Assert.EndsWith("Licencias: 0 / 0", frm.Text);
-            Assert.Equal("0", Campo<Control>(frmACT, "labelLAC").Text);
-
-            Tabla csTAB = new Tabla();
-            csTAB.Open(Entorno.sPathBD + Global.PDASER);
-            Assert.Equal(1, csTAB.Count);
-            csTAB.Close();
-            frmACT.Dispose();
-            Entorno.Cerrar(frm);
+            Pulsar(frmLIQ, "toolStripButtonEXC");
+            string sCSV = Directory.GetFiles(csGLO.sPathTMP, "*.csv").Single();
+            Assert.Equal(sLIN, File.ReadAllLines(sCSV)[1]);
+            frmLIQ.Dispose();
+            Cerrar(frm);
         }
     }
 }
