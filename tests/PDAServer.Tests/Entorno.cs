@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Concurrent;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using EltaRia.Conexion;
 using EltaRia.Datos;
 using Xunit;
 
@@ -137,6 +139,38 @@ namespace PDAServer.Tests
         public static string Texto(Global csGLO, string sSQL)
         {
             return Convert.ToString(Sql(csGLO, sSQL));
+        }
+
+        /// <summary>Polls fOK for at most five seconds.</summary>
+        public static bool Esperar(Func<bool> fOK)
+        {
+            for (int i = 0; i < 50 && !fOK(); i++) System.Threading.Thread.Sleep(100);
+            return fOK();
+        }
+
+        /// <summary>The next message from the server whose text starts with sCMD (others skipped).</summary>
+        public static Mensaje Recibir(BlockingCollection<Mensaje> hREC, string sCMD)
+        {
+            Mensaje zMSG;
+            while (hREC.TryTake(out zMSG, 5000))
+            {
+                if (zMSG.Texto.StartsWith(sCMD)) return zMSG;
+            }
+            throw new Exception("No llega " + sCMD);
+        }
+
+        public static void Conectar(Cliente csTER, int iPort)
+        {
+            csTER.Conectar("127.0.0.1", iPort);
+            Assert.True(Esperar(() => csTER.Conectado));
+        }
+
+        /// <summary>The terminal csTER (its messages going to hREC) logs in as sUSU on the PDA P1.</summary>
+        public static void Entrar(Cliente csTER, int iPort, string sUSU, BlockingCollection<Mensaje> hREC)
+        {
+            Conectar(csTER, iPort);
+            csTER.Enviar("@USU>©USU÷" + sUSU + "©PDA÷P1©TIP÷DROIGES©VER÷12");
+            Assert.StartsWith("@USU>©SES÷@", Recibir(hREC, "@USU>").Texto);
         }
 
         /// <summary>Each row of a list as its cells joined by ';'.</summary>

@@ -59,34 +59,14 @@ namespace PDAServer.Tests
             }
         }
 
-        private static bool Esperar(Func<bool> fOK)
-        {
-            for (int i = 0; i < 50 && !fOK(); i++) Thread.Sleep(100);
-            return fOK();
-        }
-
-        /// <summary>The next message from the server whose text starts with sCMD (log lines skipped).</summary>
         private Mensaje Recibir(string sCMD)
         {
-            Mensaje zMSG;
-            while (hREC.TryTake(out zMSG, 5000))
-            {
-                if (zMSG.Texto.StartsWith(sCMD)) return zMSG;
-            }
-            throw new Exception("No llega " + sCMD);
-        }
-
-        private void Conectar()
-        {
-            csTER.Conectar("127.0.0.1", iPort);
-            Assert.True(Esperar(() => csTER.Conectado));
+            return Entorno.Recibir(hREC, sCMD);
         }
 
         private void Entrar(string sUSU)
         {
-            Conectar();
-            csTER.Enviar("@USU>©USU÷" + sUSU + "©PDA÷P1©TIP÷DROIGES©VER÷12");
-            Assert.StartsWith("@USU>©SES÷@", Recibir("@USU>").Texto);
+            Entorno.Entrar(csTER, iPort, sUSU, hREC);
         }
 
         [Fact]
@@ -104,26 +84,25 @@ namespace PDAServer.Tests
 
             // The terminal leaves ("@$"; Cliente.Desconectar(true) sends it too, but may close first).
             csTER.Enviar("@$");
-            Assert.True(Esperar(() => frm.listViewUSU.Items.Count == 0 && glo.sckSER.hLisCLI.Count == 0));
+            Assert.True(Entorno.Esperar(() => frm.listViewUSU.Items.Count == 0 && glo.sckSER.hLisCLI.Count == 0));
         }
 
         [Fact]
         public void LoginRechazadoYOrdenesSinSesionCortanLaConexion()
         {
             // P2 belongs to another company than V001.
-            Conectar();
+            Entorno.Conectar(csTER, iPort);
             csTER.Enviar("@USU>©USU÷V001©PDA÷P2©TIP÷DROIGES©VER÷12");
             Assert.StartsWith("@ERR>©TXT÷", Recibir("@ERR>").Texto);
-            Assert.True(Esperar(() => glo.sckSER.csSER.Clientes.Count == 0));
+            Assert.True(Entorno.Esperar(() => glo.sckSER.csSER.Clientes.Count == 0));
             Assert.Empty(frm.listViewUSU.Items);
 
             Cliente csOTR = new Cliente();
             csOTR.OnCliMensaje += (c, m) => hREC.Add(m);
-            csOTR.Conectar("127.0.0.1", iPort);
-            Assert.True(Esperar(() => csOTR.Conectado));
+            Entorno.Conectar(csOTR, iPort);
             csOTR.Enviar("@LIS>");
             Assert.Equal("@ERR>©TXT÷Usuario no Validado", Recibir("@ERR>").Texto);
-            Assert.True(Esperar(() => glo.sckSER.csSER.Clientes.Count == 0));
+            Assert.True(Entorno.Esperar(() => glo.sckSER.csSER.Clientes.Count == 0));
             csOTR.Desconectar(true);
         }
 
@@ -137,7 +116,7 @@ namespace PDAServer.Tests
             Assert.Equal("@LIS>©MSG÷1#SERV#2024/01/02 10:00#Asunto#Texto", Recibir("@LIS>").Texto);
 
             csTER.Enviar("@OKM>©NUM÷1");
-            Assert.True(Esperar(() => (string)Valor(glo.sAccDAT, "SELECT MSGREC FROM MSG WHERE MSGNUM=1") == "SI"));
+            Assert.True(Entorno.Esperar(() => (string)Valor(glo.sAccDAT, "SELECT MSGREC FROM MSG WHERE MSGNUM=1") == "SI"));
             Assert.StartsWith(DateTime.Now.ToString("yyyy/MM/dd"), (string)Valor(glo.sAccDAT, "SELECT FECREC FROM MSG WHERE MSGNUM=1"));
             Assert.Equal("NO", Valor(glo.sAccDAT, "SELECT MSGREC FROM MSG WHERE MSGNUM=2"));
 
@@ -150,8 +129,8 @@ namespace PDAServer.Tests
         {
             Entrar("V001");
             csTER.Enviar("@MSG>©DES÷Averia©TXT÷Sin papel");
-            Assert.True(Esperar(() => Valor(glo.sAccDAT, "SELECT COUNT(*) FROM MSG WHERE EMPCOD='E1' AND MSGTIP='MSJ' AND USUENV='V001' AND USUREC='SERV' AND MSGREC='SI' AND MSGDES='Averia' AND MSGTXT='Sin papel'").ToString() == "1"));
-            Assert.True(Esperar(() => frm.listBoxMSG.Items.Count == 1));
+            Assert.True(Entorno.Esperar(() => Valor(glo.sAccDAT, "SELECT COUNT(*) FROM MSG WHERE EMPCOD='E1' AND MSGTIP='MSJ' AND USUENV='V001' AND USUREC='SERV' AND MSGREC='SI' AND MSGDES='Averia' AND MSGTXT='Sin papel'").ToString() == "1"));
+            Assert.True(Entorno.Esperar(() => frm.listBoxMSG.Items.Count == 1));
             Assert.EndsWith("V001: Averia", frm.listBoxMSG.Items[0].ToString());
         }
 
@@ -161,10 +140,10 @@ namespace PDAServer.Tests
             Entrar("V001");
             csTER.Enviar("@FIC>©NOM÷V001.DAT", Encoding.ASCII.GetBytes("DATOS"));
             csTER.Enviar("@FIC>©NOM÷V001.LIQ", Encoding.ASCII.GetBytes("LIQUI"));
-            Assert.True(Esperar(() => File.Exists(glo.sPathREC + "V001.DAT") && File.Exists(glo.sPathLIQ + "V001.LIQ")));
+            Assert.True(Entorno.Esperar(() => File.Exists(glo.sPathREC + "V001.DAT") && File.Exists(glo.sPathLIQ + "V001.LIQ")));
             Assert.Equal("LIQUI", File.ReadAllText(glo.sPathLIQ + "V001.LIQ"));
             Assert.False(File.Exists(glo.sPathREC + "V001.LIQ"));
-            Assert.True(Esperar(() => frm.listViewREC.Items.Count == 1));
+            Assert.True(Entorno.Esperar(() => frm.listViewREC.Items.Count == 1));
         }
 
         [Fact]
@@ -191,7 +170,7 @@ namespace PDAServer.Tests
             Entrar("V001");
             csTER.Enviar("@PED>©NUM÷3©FAC÷4©PED÷5©COB÷6©INC÷7©KEY÷K1");
             Register csREG = null;
-            Assert.True(Esperar(() =>
+            Assert.True(Entorno.Esperar(() =>
             {
                 Tabla csTAB = new Tabla();
                 csTAB.Open(glo.sPathCFG + glo.SERPED);

@@ -15,7 +15,7 @@ namespace PDAServer.Tests
         /// One line of each record type: table|type|fields in file order. COL:w text of w letters,
         /// COL#w digits, COL#w.d digits with d decimals, _w unread, COL=V a fixed value.
         /// </summary>
-        private static readonly string[] vREG = {
+        internal static readonly string[] vREG = {
             "FEC|00|DIA#2 MES#2 ANO#4 CONTADO:3 TARDTOMAX#1 RIESGO#1 CODIGO=HOY BLOQUEO=NO",
             "ART|3 |ARTICULO:5 DESCRIPCION:30 UNIKILO:1 PROVEEDOR:5 PIVA#2.2 PREC#2.2 _9 DTO1#2.2 _9 DTO2#2.2 _9 DTO3#2.2 _9 UNICAJA#4 DTONETOMAX#2.2 OBSERVACION:30 ULTPC#6.3 UNISN:1 BMAXCJ#4.2 PMUNI#3.2 TARIFA1#6.3 TARIFA2#6.3 TARIFA3#6.3 TARDEP#6.3 OBLLOTE:1 DIASCADV#4 UNIMINV#3 DESVMAX#2.2 VENTA:1 GRUPO:5 FAMILIA:2 SUBFAMILIA:4 PESOUNI:1 REFPROVEEDOR:10 ALMACEN#10 FAVORITO=N",
             "IVA|MI|ARTICULO:5 BASE1#2.2 IVA1#2.2 BASE2#2.2 IVA2#2.2 BASE3#2.2 IVA3#2.2 BASE4#2.2 IVA4#2.2",
@@ -45,7 +45,7 @@ namespace PDAServer.Tests
             "RGO|33|_3 CLIENTE:5 TIPO:1 CLAVE:10 ANO:2 PENDIENTE#10.2 VENCIMIENTO:8" };
 
         /// <summary>The line of a record, each field a distinct value; hESP gets what each column must hold.</summary>
-        private static string Linea(string sREG, Dictionary<string, string> hESP)
+        internal static string Linea(string sREG, Dictionary<string, string> hESP)
         {
             string[] vREG = sREG.Split('|');
             StringBuilder sLIN = new StringBuilder(vREG[1]);
