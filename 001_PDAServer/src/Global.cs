@@ -185,12 +185,13 @@ namespace PDAServer {
             //Cargar los Datos del Local
             SQLiteConnection csCON = null;
             SQLiteCommand csCMD = null;
+            SQLiteDataReader csDAT = null;
             try {
                 csCON = new SQLiteConnection(this.sAccCFG);
                 csCMD = csCON.CreateCommand();
                 csCON.Open();
                 csCMD.CommandText = "SELECT * FROM EMP";
-                SQLiteDataReader csDAT = csCMD.ExecuteReader();
+                csDAT = csCMD.ExecuteReader();
                 // Only the first EMP row is used for the Unix folder listing, while the transfer
                 // methods look at every company.
                 if (csDAT.Read()) {
@@ -209,6 +210,7 @@ namespace PDAServer {
             }catch {
                 // Any failure here, including a missing EMP table, is reported as no access to the
                 // Linux folder.
+                if (csDAT != null) csDAT.Close();
                 if (csCON != null) csCON.Close();
                 this.frmMAIN.GzINF.Add(Global.LogKAO, "GLO007", "No hay Acceso a la Carpeta de Linux", Color.Red);
             }
@@ -310,6 +312,9 @@ namespace PDAServer {
             SQLiteConnection csCONDAT = null;
             SQLiteCommand csCMDDAT = null;
             SQLiteCommand csCMDESC = null;
+            SQLiteDataReader csMSG = null;
+            SQLiteDataReader csEMP = null;
+            SQLiteDataReader csUSU = null;
 
             try {
                 if (this.sckSER.csSER != null) {
@@ -325,7 +330,7 @@ namespace PDAServer {
                         csCONDAT.Open();
 
                         csCMDDAT.CommandText = "SELECT * FROM MSG WHERE MSGREC='NO'";
-                        SQLiteDataReader csMSG = csCMDDAT.ExecuteReader();
+                        csMSG = csCMDDAT.ExecuteReader();
                         while (csMSG.Read()) {
                             string sEMPCOD = csMSG.GetString(csMSG.GetOrdinal("EMPCOD"));
                             string sMSGNUM = csMSG.GetInt32(csMSG.GetOrdinal("MSGNUM")).ToString();
@@ -362,7 +367,7 @@ namespace PDAServer {
                                     csCMDCFG.CommandText = "SELECT * FROM EMP WHERE EMPCOD=@EMPCOD";
                                     csCMDCFG.Parameters.Clear();
                                     csCMDCFG.Parameters.AddWithValue("@EMPCOD", sEMPCOD);
-                                    SQLiteDataReader csEMP = csCMDCFG.ExecuteReader();
+                                    csEMP = csCMDCFG.ExecuteReader();
                                     if (csEMP.Read()) {
                                         sSMTPUSU = csEMP.GetString(csEMP.GetOrdinal("EMPUSU")); 
                                         sSMTPPSW = csEMP.GetString(csEMP.GetOrdinal("EMPPSW"));
@@ -376,7 +381,7 @@ namespace PDAServer {
                                     csCMDUSU.CommandText = "SELECT * FROM USU WHERE USUCOD=@USUCOD";
                                     csCMDUSU.Parameters.Clear();
                                     csCMDUSU.Parameters.AddWithValue("@USUCOD", csMSG.GetString(csMSG.GetOrdinal("USUREC")));
-                                    SQLiteDataReader csUSU = csCMDUSU.ExecuteReader();
+                                    csUSU = csCMDUSU.ExecuteReader();
                                     // Mail goes out only when the company has a sender address and
                                     // the recipient user exists; otherwise the message stays
                                     // pending.
@@ -410,6 +415,9 @@ namespace PDAServer {
                     }
                 }
             } catch (Exception e) {
+                if (csMSG != null) csMSG.Close();
+                if (csEMP != null) csEMP.Close();
+                if (csUSU != null) csUSU.Close();
                 if (csCONDAT != null) csCONDAT.Close();
                 if (csCON != null) csCON.Close();
                 this.frmMAIN.GzINF.Add(Global.LogKAO, "GLO004", e.Message, Color.Red);
@@ -421,6 +429,8 @@ namespace PDAServer {
             SQLiteConnection csCON = null;
             SQLiteCommand csCMD_1 = null;
             SQLiteCommand csCMD_2 = null;
+            SQLiteDataReader csCMD = null;
+            SQLiteDataReader csIMP = null;
             try {
                 csCON = new SQLiteConnection(this.sAccCFG);
                 csCMD_1 = csCON.CreateCommand();
@@ -448,12 +458,12 @@ namespace PDAServer {
                         csCMD_1.CommandText = "SELECT * FROM USU WHERE USUCOD=@USUCOD";
                         csCMD_1.Parameters.Clear();
                         csCMD_1.Parameters.AddWithValue("@USUCOD", sUSUARIO);
-                        SQLiteDataReader csCMD = csCMD_1.ExecuteReader();
+                        csCMD = csCMD_1.ExecuteReader();
                         if (csCMD.Read()) {
                             csCMD_2.CommandText = "SELECT * FROM EMP WHERE EMPCOD=@EMPCOD";
                             csCMD_2.Parameters.Clear();
                             csCMD_2.Parameters.AddWithValue("@EMPCOD", csCMD.GetString(csCMD.GetOrdinal("EMPCOD")));
-                            SQLiteDataReader csIMP = csCMD_2.ExecuteReader();
+                            csIMP = csCMD_2.ExecuteReader();
                             if (csIMP.Read()) {
                                 if (csIMP.GetString(csIMP.GetOrdinal("UNIDIR")) != "") {
                                     try {
@@ -474,6 +484,8 @@ namespace PDAServer {
                 }
                 csCON.Close();
             }catch(Exception e){
+                if (csCMD != null) csCMD.Close();
+                if (csIMP != null) csIMP.Close();
                 if (csCON != null) csCON.Close();
                 this.frmMAIN.GzINF.Add(Global.LogKAO, "GLO003", e.Message, Color.Red);
             }
@@ -486,13 +498,14 @@ namespace PDAServer {
             SQLiteConnection csCON = null;
             SQLiteCommand csCMD_1 = null;
             SQLiteCommand csCMD_2 = null;
+            SQLiteDataReader csDAT = null;
             try {
                 //Abrir la Conexion
                 csCON = new SQLiteConnection(this.sAccCFG);
                 csCMD_1 = csCON.CreateCommand();
                 csCON.Open();
                 csCMD_1.CommandText = "SELECT * FROM EMP";
-                SQLiteDataReader csDAT = csCMD_1.ExecuteReader();
+                csDAT = csCMD_1.ExecuteReader();
                 while (csDAT.Read()) {
                     if (csDAT.GetString(csDAT.GetOrdinal("UNIDIR")) != "") {
                         DirectoryInfo csUNIX = new DirectoryInfo(csDAT.GetString(csDAT.GetOrdinal("UNIDIR")) + @"\env\");
@@ -587,6 +600,7 @@ namespace PDAServer {
                 csDAT.Close();
                 csCON.Close();
             }catch(Exception e){
+                if (csDAT != null) csDAT.Close();
                 if (csCON != null) csCON.Close();
                 this.frmMAIN.GzINF.Add(Global.LogKAO, "GLO001", e.Message, Color.Red);
             }

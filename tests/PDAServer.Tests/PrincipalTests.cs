@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Concurrent;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using EltaRia.Conexion;
 using Xunit;
@@ -87,6 +89,23 @@ namespace PDAServer.Tests
             // The server closes the socket; EltaRia's Cliente ignores the end of stream (a read of 0
             // bytes), so the terminal side does not see it and the drop is checked on the server.
             Assert.True(Entorno.Esperar(() => glo.sckSER.csSER.Clientes.Count == 0 && glo.sckSER.hLisCLI.Count == 0 && frm.listViewUSU.Items.Count == 0));
+        }
+
+        /// <summary>
+        /// Log lines written from another thread while the "Informacion" tab was never shown (the
+        /// list has no handle yet) reach the list on the UI thread, which keeps answering.
+        /// </summary>
+        [Fact]
+        public void ElLogDeOtroHiloLlegaSinAbrirLaPestana()
+        {
+            Func<int> fNUM = () => frm.listViewINF.Items.Cast<ListViewItem>().Count(i => i.Text.Contains(" PRUEBA Linea "));
+            Thread thLOG = new Thread(() => { for (int i = 0; i < 45; i++) frm.GzINF.Add(Global.LogINF, "PRUEBA", "Linea " + i, Color.Black); });
+            thLOG.IsBackground = true;
+            thLOG.Start();
+            Assert.True(thLOG.Join(10000));
+            // Not changed by the worker: the lines wait for the UI thread.
+            Assert.Equal(0, fNUM());
+            Assert.True(Entorno.Esperar(() => { Application.DoEvents(); return fNUM() == 45; }));
         }
 
         [Fact]

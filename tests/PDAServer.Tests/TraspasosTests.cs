@@ -101,6 +101,30 @@ namespace PDAServer.Tests
             Assert.Contains(".IN001 P001.IN", File.ReadAllText(glo.sPathLOG + DateTime.Now.ToString("yyyyMMdd") + ".log"));
         }
 
+        /// <summary>
+        /// A timer pass whose CargarREC fails with its reader open (no rec folder on the Unix
+        /// share) leaves no lock on the configuration database: the save that follows each pass
+        /// goes through at once. Three passes, since the garbage collector may free a forgotten
+        /// reader in time now and then.
+        /// </summary>
+        [Fact]
+        public void UnPasoFallidoNoDejaBloqueadaLaConfiguracion()
+        {
+            Directory.Delete(sUNI + "rec");
+            FUsuarios frmUSU = new FUsuarios(glo);
+            frmUSU.Show();
+            Entorno.Poner(frmUSU, "comboBoxEMPCOD", "E1");
+            for (int i = 1; i <= 3; i++)
+            {
+                glo.CargarREC();
+                Entorno.Poner(frmUSU, "textBoxUSUCOD", "V10" + i);
+                Entorno.Pulsar(frmUSU, "toolStripButtonGUA");
+                Assert.Equal("Registro Guardado", Entorno.Estado(frmUSU));
+            }
+            frmUSU.Dispose();
+            Assert.Contains("GLO007", File.ReadAllText(glo.sPathLOG + DateTime.Now.ToString("yyyyMMdd") + ".log"));
+        }
+
         [Fact]
         public void EliminarBorraElFicheroDeEnvSeleccionado()
         {

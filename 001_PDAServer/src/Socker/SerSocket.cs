@@ -68,13 +68,14 @@ namespace PDAServer.Socker {
         /// <summary>One "@LIS>" with a "©MSG÷" field per pending MSJ message of the client's user.</summary>
         public void EnviarLISMSG(Cliente csCLI) {
             SQLiteConnection csCON = null;
+            SQLiteDataReader csMSG = null;
             try {
                 string sLIS = "";
                 csCON = new SQLiteConnection(csGLO.sAccDAT);
                 SQLiteCommand csCMD = csCON.CreateCommand();
                 csCON.Open();
                 csCMD.CommandText = "SELECT * FROM MSG WHERE MSGTIP='MSJ' AND MSGREC='NO' ORDER BY MSGNUM";
-                SQLiteDataReader csMSG = csCMD.ExecuteReader();
+                csMSG = csCMD.ExecuteReader();
                 while (csMSG.Read()) {
                     string sENVIA = csCLI.User.sUSU;
                     string sRECIBE = csMSG["USUREC"].ToString();
@@ -91,6 +92,7 @@ namespace PDAServer.Socker {
                 csCON.Close();
                 if (sLIS != "") csCLI.Enviar("@LIS>" + sLIS);
             } catch (Exception ex) {
+                if (csMSG != null) csMSG.Close();
                 if (csCON != null) csCON.Close();
                 csGLO.frmMAIN.GzINF.Add(Global.LogKAO, "SCK004", ex.Message, Color.Red);
             }

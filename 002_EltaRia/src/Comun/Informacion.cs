@@ -22,6 +22,9 @@ namespace EltaRia.Comun
         {
             this.sPathLOG = sPathLOG;
             this.listViewINF = listViewINF;
+            // The list's handle is made here, on the UI thread, so that Add from other threads is
+            // marshalled to it even while the list has never been shown.
+            IntPtr hLIS = listViewINF.Handle;
         }
 
         //-------------------------------------------------------
