@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using EltaRia.Conexion;
 using Xunit;
@@ -204,14 +206,72 @@ namespace EltaRia.Tests
         public void ConectarSinServidorDaError()
         {
             List<String> hERR = new List<String>();
+            Int32 iBYT = 0;
             Cliente xCLI = new Cliente();
             xCLI.OnCliError += (zCLI, sCOD, sTXT) => { lock (hERR) { hERR.Add(sCOD + " " + sTXT); } };
+            xCLI.OnCliBytes += (zCLI, iTOT, iPOS) => Interlocked.Increment(ref iBYT);
 
             xCLI.Conectar("127.0.0.1", 17106);
 
             Assert.True(Esperar(() => hERR.Count > 0));
             Assert.Equal("CL00 Conexion NO Disponible", hERR[0]);
             Assert.False(xCLI.Conectado);
+
+            //--EL TEMPORIZADOR (3553 MS) SE HA PARADO: NO VUELVE A DESCONECTAR.
+            Thread.Sleep(100);
+            Int32 iANT = iBYT;
+            Thread.Sleep(3700);
+            Assert.Equal(iANT, iBYT);
+        }
+
+        [Fact]
+        public void CabeceraSinTextoNoParaLaLectura()
+        {
+            List<Mensaje> hSER = new List<Mensaje>();
+            Servidor xSER = new Servidor();
+            xSER.OnCliMensaje += (zCLI, zMSG) => { lock (hSER) { hSER.Add(zMSG); } };
+            try
+            {
+                xSER.Conectar(17107);
+                using (TcpClient xTCP = new TcpClient("127.0.0.1", 17107))
+                {
+                    //--CABECERA SIN TEXTO NI FICHERO Y, EN LA MISMA ESCRITURA, UN MENSAJE "FIN".
+                    Byte[] vPQT = new Byte[8 + 8 + 3];
+                    BitConverter.GetBytes(3).CopyTo(vPQT, 8);
+                    Encoding.ASCII.GetBytes("FIN").CopyTo(vPQT, 16);
+                    xTCP.GetStream().Write(vPQT, 0, vPQT.Length);
+
+                    Assert.True(Esperar(() => hSER.Count > 0));
+                    Assert.Equal("FIN", hSER[0].Texto);
+                }
+            }
+            finally
+            {
+                xSER.Desconectar();
+            }
+        }
+
+        [Fact]
+        public void ConectarOtraVezSigueAceptando()
+        {
+            List<Cliente> hCLI = new List<Cliente>();
+            Servidor xSER = new Servidor();
+            try
+            {
+                Arrancar(xSER, 17108, 1, hCLI);
+                xSER.Conectar(17108);
+                Thread.Sleep(200);
+                Assert.True(xSER.Conectado);
+
+                Cliente xNUE = new Cliente();
+                hCLI.Add(xNUE);
+                xNUE.Conectar("127.0.0.1", 17108);
+                Assert.True(Esperar(() => xNUE.Conectado && xSER.Clientes.Count == 1));
+            }
+            finally
+            {
+                Parar(xSER, hCLI);
+            }
         }
     }
 }

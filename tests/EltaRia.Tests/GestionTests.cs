@@ -71,12 +71,17 @@ namespace EltaRia.Tests
             Assert.Equal(14, Util.FechaHora().Length);
             Assert.Equal("2013/02/22", Util.FechaInverter("22/02/2013"));
             Assert.Equal("20130222", Util.FechaInverter("220213"));
+            Assert.Equal("2013/02/22", Util.FechaInverter("22/02/13"));
+            Assert.Equal("", Util.FechaInverter(""));
             Assert.Equal("22/02/2013", Util.FechaInverterLong("13/02/22"));
             Assert.Equal(new DateTime(2013, 2, 22), Util.Fecha("2013/02/22"));
 
             Assert.Equal("0042", Util.IntToCeros(42, 4));
             Assert.Equal("-042", Util.IntToCeros(-42, 4));
             Assert.Equal("+042", Util.IntToCeros(42, 4, true));
+            Assert.Equal("-42", Util.IntToCeros(-42, 2));
+            Assert.Equal("12345", Util.IntToCeros(12345, 3));
+            Assert.Equal(new String('0', 18) + "42", Util.IntToCeros(42, 20));
             Assert.Equal("AB  ", Util.StringSpaces("AB", 4));
             Assert.Equal("ABC", Util.StringSpaces("ABCDEF", 3));
             Assert.Equal("12", Util.ToNumber("0012"));

@@ -47,7 +47,7 @@ namespace EltaRia.Tests
         [InlineData("Clave-2013")]
         public void EscribeCierraYReleeConYSinClave(String sPSW)
         {
-            String sTXT = "Primera linea del pedido\r\nsegunda linea con mas de dieciseis letras";
+            String sTXT = "Primera linea del pedido ~ 2\r\nsegunda linea con mas de dieciseis letras";
             Tabla xTAB = new Tabla(sPSW);
             Assert.True(xTAB.Open(sFIC));
             Register xREG = Reg("0001", "2");

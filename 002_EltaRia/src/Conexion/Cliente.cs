@@ -61,6 +61,7 @@ namespace EltaRia.Conexion
         //-------------------------------------------------------
         private void IniciarEstado()
         {
+            if (TimOKI != null) TimOKI.Close();
             TimOKI = new System.Timers.Timer();
             TimOKI.Interval = 3553;
             TimOKI.Elapsed += new ElapsedEventHandler(TimOKI_Elapsed);
@@ -323,39 +324,39 @@ namespace EltaRia.Conexion
             DtFIN = DateTime.Now;
             this.IniciarPaquete();
 
+            if (TimOKI != null)
+            {
+                try
+                {
+                    TimOKI.Close();
+                    TimOKI.Dispose();
+                }
+                catch
+                {
+                }
+                TimOKI = null;
+            }
+
+            if (SckCB != null)
+            {
+                try
+                {
+                    if ((bEnv == true) && (bConectado == true))
+                    {
+                        Byte[] BtPQT = this.Inflate("@$", null);
+                        SocketError eERR;
+                        SckCB.Send(BtPQT, 0, BtPQT.Length, SocketFlags.None, out eERR);
+                    }
+                    SckCB.Close();
+                }
+                catch
+                {
+                }
+                SckCB = null;
+            }
+
             if (bConectado == true)
             {
-                if (TimOKI != null)
-                {
-                    try
-                    {
-                        TimOKI.Close();
-                        TimOKI.Dispose();
-                    }
-                    catch
-                    {
-                    }
-                    TimOKI = null;
-                }
-
-                if (SckCB != null)
-                {
-                    try
-                    {
-                        if (bEnv == true)
-                        {
-                            Byte[] BtPQT = this.Inflate("@$", null);
-                            SocketError eERR;
-                            SckCB.Send(BtPQT, 0, BtPQT.Length, SocketFlags.None, out eERR);
-                        }
-                        SckCB.Close();
-                    }
-                    catch
-                    {
-                    }
-                    SckCB = null;
-                }
-
                 this.Event_CliConectado(false);
             }
         }
@@ -485,6 +486,11 @@ namespace EltaRia.Conexion
                         this.Deflate(BtBUF, iLEN);
                         SckCB.BeginReceive(BtBUF, 0, BtBUF.Length, SocketFlags.None, new AsyncCallback(Recibir_CallBack), null);
                     }
+                    else
+                    {
+                        //--0 BYTES: EL OTRO EXTREMO HA CERRADO.
+                        this.Desconectar(false);
+                    }
                 }
                 catch
                 {
@@ -597,7 +603,7 @@ namespace EltaRia.Conexion
                         }
                     }
                     //--CHECK IF COMPLETED MESSAGE HAS BEEN RECEIVED SUCCESSFULLY.
-                    if ((lTXT > 0) && (iCAB == LEN_CAB) && (iTXT == lTXT) && (iFIC == lFIC))
+                    if ((iCAB == LEN_CAB) && (iTXT == lTXT) && (iFIC == lFIC))
                     {
                         zMSG.CharArray = sbTXT.ToString().ToCharArray();
                         if (lFIC > 0)
@@ -609,6 +615,7 @@ namespace EltaRia.Conexion
                         {
                             if (zMSG.Texto != "@")
                             {
+                                Mensaje zREC = zMSG;
                                 if (zMSG.Texto == "@$")
                                 {
                                     this.Desconectar(false);
@@ -616,7 +623,7 @@ namespace EltaRia.Conexion
 
                                 try
                                 {
-                                    this.Event_CliMensaje(zMSG);
+                                    this.Event_CliMensaje(zREC);
                                 }
                                 catch (Exception xE)
                                 {

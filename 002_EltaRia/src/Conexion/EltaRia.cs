@@ -142,6 +142,8 @@ namespace EltaRia.Conexion
 			FileStream fileStream2 = File.Create(fiIN.FullName + ".GZ");
 			// Disposing the GZipStream flushes the compressed trailer and closes fileStream2
 			// before the close calls below.
+			using (fileStream)
+			using (fileStream2)
 			using (GZipStream stream = new GZipStream(fileStream2, CompressionMode.Compress))
 			{
 				byte[] buffer = new byte[ZIP_BUF];
@@ -165,6 +167,8 @@ namespace EltaRia.Conexion
 			// Drops the last extension, e.g. "a.txt.GZ" becomes "a.txt"; a name without a dot
 			// makes LastIndexOf return -1 and Substring throw.
 			FileStream fileStream2 = File.Create(fiIN.FullName.Substring(0, fiIN.FullName.LastIndexOf('.')));
+			using (fileStream)
+			using (fileStream2)
 			using (Stream stream = new GZipStream(fileStream, CompressionMode.Decompress))
 			{
 				byte[] buffer = new byte[ZIP_BUF];
@@ -189,6 +193,8 @@ namespace EltaRia.Conexion
 		{
 			FileStream fileStream = fiIN.OpenRead();
 			FileStream fileStream2 = File.Create(fiIN.FullName.Substring(0, fiIN.FullName.LastIndexOf('.')) + ".pdf");
+			using (fileStream)
+			using (fileStream2)
 			using (Stream stream = new GZipStream(fileStream, CompressionMode.Decompress))
 			{
 				byte[] buffer = new byte[ZIP_BUF];

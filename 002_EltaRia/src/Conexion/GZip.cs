@@ -25,6 +25,8 @@ namespace EltaRia.Conexion
 
 			// Disposing the gzip stream writes its trailer and also closes Str_ZIP, so the later
 			// Close has nothing left to write.
+			using (Str_IN)
+			using (Str_ZIP)
 			using (GZipStream zipStream = new GZipStream(Str_ZIP, CompressionMode.Compress))
 			{
 
@@ -106,6 +108,8 @@ namespace EltaRia.Conexion
 
 			FileStream Str_OUT = File.Create(fiIN.FullName.Substring(0, fiIN.FullName.LastIndexOf('.')));
 
+			using (Str_IN)
+			using (Str_OUT)
 			using (Stream oZIP = new GZipStream(Str_IN, CompressionMode.Decompress))
 			{
 
@@ -157,11 +161,6 @@ namespace EltaRia.Conexion
 
 					Str_ZIP.Write(bytebuffer, 0, iCuenta);
 
-					if (iCuenta != bytebuffer.Length)
-					{
-						break; // Fin
-					}
-
 				}
 
 
@@ -190,6 +189,8 @@ namespace EltaRia.Conexion
 
 			FileStream Str_OUT = File.Create(fiIN.FullName.Substring(0, fiIN.FullName.LastIndexOf('.')) + ".pdf");
 
+			using (Str_IN)
+			using (Str_OUT)
 			using (Stream oZIP = new GZipStream(Str_IN, CompressionMode.Decompress))
 			{
 

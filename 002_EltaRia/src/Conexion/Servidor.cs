@@ -104,7 +104,7 @@ namespace EltaRia.Conexion
 		/// Aquí se guardará la lista de clientes (paneles de mando)
 		/// que puedan conectarse al servidor
 		/// </summary>
-		private ArrayList LstCLI = new ArrayList();
+		private ArrayList LstCLI = ArrayList.Synchronized(new ArrayList());
 
 		/// <summary>
 		/// Para saber el estado del servidor, recibirá true, cuando tenga
@@ -198,8 +198,9 @@ namespace EltaRia.Conexion
 				// DESCONECTAR, POR SI ACASO, LA VARIABLE SOCKET
 				if (SckSER != null)
 				{
-					// Rebinding the same port needs the old listener closed first. Clients tied to
-					// it are dropped from the list.
+					// Rebinding the same port needs the old listener closed first. Its clients are
+					// disconnected and dropped from the list.
+					foreach (Cliente zCLI in LstCLI.ToArray()) zCLI.Desconectar(true);
 					SckSER.Close();
 					SckSER = null;
 					LstCLI.Clear();
@@ -212,7 +213,7 @@ namespace EltaRia.Conexion
 				SckSER = new Socket(AddressFamily.InterNetwork,
 					SocketType.Stream, ProtocolType.Tcp);
 				// Accepts complete on thread-pool callbacks, so LstCLI is touched from those
-				// threads as well as from the caller's.
+				// threads as well as from the caller's: it is a synchronized list.
 				SckSER.Blocking = false;
 				SckSER.NoDelay = true;
 
@@ -221,17 +222,19 @@ namespace EltaRia.Conexion
 
 				// COMESAR A ESCUCHAR A LOS CLIENTES QUE SE CONECTEN
 				SckSER.Listen(100);
-				// Only one accept is pending at a time; each callback queues the next one.
-				SckSER.BeginAccept(new AsyncCallback(Aceptar_CallBack), null);
+				// Only one accept is pending at a time; each callback queues the next one. The
+				// listener goes with it, so a callback of a listener already replaced is ignored.
+				SckSER.BeginAccept(new AsyncCallback(Aceptar_CallBack), SckSER);
 
 				// INDICAR QUE SE CONECTÓ CORRECTAMENTE
 				this.Event_SerConectado(true);
 			}
 			catch (Exception ex)
 			{
-				// Desconectar only tears down sockets when bConectado is true; after a failed
-				// start it just clears the list.
+				// Desconectar only tears down sockets when bConectado is true, so the listener of
+				// a failed start is closed here.
 				this.Event_SerError("SR02", ex.Message);
+				if (SckSER != null) SckSER.Close();
 				this.Desconectar();
 			}
 		}
@@ -578,7 +581,7 @@ namespace EltaRia.Conexion
 			try
 			{
 				// SETEO QUE SU CONEXIÓN YA VA A TERMINAR
-				if (SckSER != null)
+				if (SckSER != null && IarCB.AsyncState == SckSER)
 				{
 					// EndAccept throws once the listener has been closed. The outer catch then
 					// calls Desconectar.
@@ -608,7 +611,7 @@ namespace EltaRia.Conexion
 					}
 
 					// Y SE QUEDA ESCUCHANDO PARA NUEVOS USUARIOS (BUCLE)
-					SckSER.BeginAccept(new AsyncCallback(Aceptar_CallBack), null);
+					SckSER.BeginAccept(new AsyncCallback(Aceptar_CallBack), SckSER);
 				}
 			}
 			catch
@@ -630,18 +633,17 @@ namespace EltaRia.Conexion
 		/// </param>
 		private void CLI_OnCliConectado(Cliente zCLI, bool bOK)
 		{
-			// Disconnected clients are removed here only when OnCliConectado has a subscriber.
 			if (OnCliConectado != null)
 			{
 				// SE REENVÍA EL EVENTO RECIBIDO
 				OnCliConectado(zCLI, bOK);
+			}
 
-				// SE QUEDA EN EL SERVIDOR EL CAMBIO DE ESTADO DEL CLIENTE
-				// SÓLO SI EL CLIENTE SE DESCONECTÓ
-				if (!bOK)
-				{
-					RemoveClient(zCLI);
-				}
+			// SE QUEDA EN EL SERVIDOR EL CAMBIO DE ESTADO DEL CLIENTE
+			// SÓLO SI EL CLIENTE SE DESCONECTÓ
+			if (!bOK)
+			{
+				RemoveClient(zCLI);
 			}
 		}
 

@@ -37,7 +37,8 @@ namespace EltaRia.Datos
             MemoryStream memoryStream = new MemoryStream(EncryptedData);
             CryptoStream cryptoStream = new CryptoStream(memoryStream, Decryptor, CryptoStreamMode.Read);
             byte[] PlainText = new byte[EncryptedData.Length];
-            int DecryptedCount = cryptoStream.Read(PlainText, 0, PlainText.Length);
+            int DecryptedCount = 0, ReadCount;
+            while ((ReadCount = cryptoStream.Read(PlainText, DecryptedCount, PlainText.Length - DecryptedCount)) > 0) DecryptedCount += ReadCount;
             memoryStream.Close();
             cryptoStream.Close();
             string DecryptedData = Encoding.Unicode.GetString(PlainText, 0, DecryptedCount);
@@ -54,7 +55,10 @@ namespace EltaRia.Datos
             ICryptoTransform Encryptor = RijndaelCipher.CreateEncryptor(SecurityKey.GetBytes(32), SecurityKey.GetBytes(16));
             CryptoStream cs = new CryptoStream(fsOut, Encryptor, CryptoStreamMode.Write);
             int data;
-            while ((data = fsIn.ReadByte()) != -1) cs.WriteByte((byte)data);
+            using (fsIn)
+            using (fsOut)
+            using (cs)
+                while ((data = fsIn.ReadByte()) != -1) cs.WriteByte((byte)data);
             cs.Close();
             fsIn.Close();
             fsOut.Close();

@@ -97,6 +97,9 @@ namespace EltaRia.Datos
             }
             catch
             {
+                //--EL ERROR LLEGA AL LLAMADOR: LOS CAMBIOS NO SE HAN GUARDADO.
+                if (xFile != null) xFile.Close();
+                throw;
             }
             finally
             {
@@ -138,7 +141,7 @@ namespace EltaRia.Datos
                     }
                     else
                     {
-                        String[] xArr = sLinea.Split('~');
+                        String[] xArr = sLinea.Split(new Char[] { '~' }, 2);
                         xReg.SetDato(new Dato(xArr[0], (xArr[1].Replace('\x0009', '\r').Replace('\x000B', '\n'))));
                     }
                 }
@@ -499,7 +502,7 @@ namespace EltaRia.Datos
                 xReg.SetDatos(xUpdate.hDatos);
             }
 
-            return bModified;
+            return (xReg != null) || bAlta;
         }
 
         //----------------------------------------------------------

@@ -29,12 +29,12 @@ namespace EltaRia.Gestion
             string [] f = sFec.Split('/');
             if (f.Length >= 3)
             {
-                if (f[0].Length == 6) fecha = "20" + f[2] + "/" + f[1] + "/" + f[0]; else fecha = f[2] + "/" + f[1] + "/" + f[0];
+                if (f[2].Length == 2) fecha = "20" + f[2] + "/" + f[1] + "/" + f[0]; else fecha = f[2] + "/" + f[1] + "/" + f[0];
             }
             else
             {
                 if (sFec.Length == 6) fecha = "20" + sFec.Substring(4, 2) + sFec.Substring(2, 2) + sFec.Substring(0, 2);
-                else fecha = sFec.Substring(6, 2) + sFec.Substring(4, 2) + sFec.Substring(0, 4);
+                else if (sFec.Length >= 8) fecha = sFec.Substring(6, 2) + sFec.Substring(4, 2) + sFec.Substring(0, 4);
             }
             return fecha;
         }
@@ -91,9 +91,9 @@ namespace EltaRia.Gestion
                 sVal = sVal.Substring(1);
             }
             else if (bSIG) sSig = "+";
-            if (iDIG == sVal.Length) sNUM = sVal;
+            if (iDIG <= sVal.Length) sNUM = (sSig == "-" ? sSig : "") + sVal;
             else if (iDIG == sVal.Length + 1) sNUM = sSig + sVal;
-            else sNUM = sSig + sNUM.Substring(0, iDIG - sVal.Length - 1) + sVal;
+            else sNUM = sSig + new string('0', iDIG - sVal.Length - 1) + sVal;
             return sNUM;
         }
 
