@@ -74,6 +74,7 @@ namespace PDAServer
                 {
                 SQLiteConnection dbCxn = null;
                 SQLiteCommand dbCmd = null;
+                SQLiteDataReader dbRdr = null;
                 try
                     {
                     dbCxn = new SQLiteConnection(csGLO.sAccCFG);    
@@ -82,7 +83,7 @@ namespace PDAServer
 
                     dbCmd.CommandText = "SELECT * FROM EMP WHERE EMPCOD=@EMPCOD";
                     dbCmd.Parameters.AddWithValue("@EMPCOD", textBoxEMPCOD.Text);
-                    SQLiteDataReader dbRdr = dbCmd.ExecuteReader();
+                    dbRdr = dbCmd.ExecuteReader();
                     // When no row has this code, for example a code typed by hand that does not
                     // exist yet, the boxes are left unchanged.
                     if (dbRdr.Read())
@@ -120,8 +121,10 @@ namespace PDAServer
                     }
                 catch(Exception exc)
                     {
-                    // The reader is not closed on this path; closing the connection is the only
-                    // cleanup done here.
+                    // The reader is closed before the connection, so its statement and the file
+                    // are released.
+                    if (dbRdr != null)
+                        dbRdr.Close();
                     if (dbCxn != null)
                         dbCxn.Close();
                     this.toolStripStatusLabelINF.Text = exc.Message; 

@@ -160,6 +160,7 @@ namespace PDAServer
                 // Every filter change rebuilds the list from all files; nothing is cached between
                 // calls.
                 listViewLIQ.Items.Clear();
+                toolStripStatusLabelINF.Text = "OK";
 
                 string[] ficheros = Directory.GetFiles(csGLO.sPathLIQ);
 
@@ -217,8 +218,6 @@ namespace PDAServer
 
                             sr.Close();
                             fileSTM.Close();
-
-                            toolStripStatusLabelINF.Text = "OK";
                         }
                         catch (Exception ex)
                         {
@@ -226,7 +225,7 @@ namespace PDAServer
                             if (fileSTM != null) fileSTM.Close();
 
                             // A failing file only sets the status text; other files are still
-                            // read, and a later good file overwrites this message with "OK".
+                            // read, and the "OK" set before the loop does not overwrite it.
                             toolStripStatusLabelINF.Text = ex.Message;
                         } // catch
                     }

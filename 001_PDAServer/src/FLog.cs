@@ -103,9 +103,10 @@ namespace PDAServer
                 fileStmLOG = new StreamReader(fstrLOG);
 
                 string sLinea = "";
-                // The viewer is cleared only after the file opened, so a failed open leaves the
-                // previous contents shown.
+                // The viewer is cleared only after the file opened; a failed open clears it in the
+                // catch and shows the error.
                 listBoxLOG.Items.Clear();
+                toolStripStatusLabelINF.Text = "";
                 while ((sLinea = fileStmLOG.ReadLine()) != null)
                 {
                     listBoxLOG.Items.Add(sLinea);
@@ -114,10 +115,12 @@ namespace PDAServer
                 fileStmLOG.Close();
                 fstrLOG.Close();
             }
-            catch
+            catch (Exception ex)
             {
                 if (fileStmLOG != null) fileStmLOG.Close();
                 if (fstrLOG != null) fstrLOG.Close();
+                listBoxLOG.Items.Clear();
+                toolStripStatusLabelINF.Text = ex.Message;
             } // catch
         }
 

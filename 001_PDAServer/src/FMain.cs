@@ -173,6 +173,8 @@ namespace PDAServer
 
         String   sFAC = "";
         String   sFAP = "";
+        System.Version vFAC = null;
+        System.Version vVER = null;
         
         foreach (Version v in csGLO.hActVER)
         {
@@ -195,22 +197,24 @@ namespace PDAServer
                         sVER = "0.0.0.0";
                         if (String.Compare(sFAP,sFEC) > 0)
                         {
-                            sFEC = sFAP;
                             try
                             {
                                 aFIL.CopyTo(cFIL.FullName,true);
+                                sFEC = sFAP;
                             }
                             catch
                             {}
                         }
                     }
-                    else if (String.Compare(sFAC, sVER) > 0)
+                    // Versions are compared part by part as numbers (10.0 is newer than 9.0); a
+                    // version that does not parse is compared as text.
+                    else if (System.Version.TryParse(sFAC, out vFAC) && System.Version.TryParse(sVER, out vVER) ? vFAC > vVER : String.Compare(sFAC, sVER) > 0)
                     {
-                        sVER = sFAC;
-                        sFEC = sFAP;
                         try
                         {
                             aFIL.CopyTo(cFIL.FullName, true);
+                            sVER = sFAC;
+                            sFEC = sFAP;
                         }
                         catch
                         { }
@@ -565,6 +569,7 @@ namespace PDAServer
                 cPRO                  = new Process();
                 cPRO.StartInfo.FileName = aFIL.FullName;
                 cPRO.Start();                
+                cPRO.Close();
             }
            catch(Exception ex)
            {

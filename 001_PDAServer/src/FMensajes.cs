@@ -165,6 +165,7 @@ namespace PDAServer
 
 					if( myReaderPDA.Read() )
 					{
+						comboBoxEMPCOD.Text				= myReaderPDA.GetString( myReaderPDA.GetOrdinal( "EMPCOD" ) );
 						comboBoxUSUREC.Text				= myReaderPDA.GetString( myReaderPDA.GetOrdinal( "USUREC" ) );
 						comboBoxMSGTIP.Text				= myReaderPDA.GetString( myReaderPDA.GetOrdinal( "MSGTIP" ) );
 						textBoxMSGDES.Text					= myReaderPDA.GetString( myReaderPDA.GetOrdinal( "MSGDES" ) );
@@ -309,9 +310,9 @@ namespace PDAServer
 								sUSU	= drTABAUX.GetString( drTABAUX.GetOrdinal( "USUCOD" ) );
 								sEMA	= drTABAUX.GetString( drTABAUX.GetOrdinal( "USUMAI" ) );
 
-								// With iMSGNUM set, every pass of this loop updates the same row,
-								// so it ends up addressed to the last user read rather than to all
-								// of them.
+								// With iMSGNUM set, the first pass updates that row to the first
+								// user read; iMSGNUM is then cleared, so every later pass inserts
+								// a row for its user.
 								if( iMSGNUM != 0 )
 								{
 									comAccDAT.CommandText	= "UPDATE MSG SET EMPCOD = @EMPCOD, MSGTIP = @MSGTIP, MSGDES = @MSGDES, MSGTXT = @MSGTXT, MSGREC = 'NO', USUENV = 'SERV', USUREC = @USUREC, FECENV = @FECENV, FECREC = @FECREC WHERE MSGNUM = " + iMSGNUM.ToString();
@@ -322,6 +323,7 @@ namespace PDAServer
 									{
 										toolStripStatusLabelINF.Text 	= "Mensaje Guardado";
 									}
+									iMSGNUM	= 0;
 								}
 								else
 								{
@@ -344,14 +346,18 @@ namespace PDAServer
 							drTABAUX				= comAccCFG.ExecuteReader();
 							if( drTABAUX.Read() )
 							{
-								// If the code matches no user, sUSU stays "" and the message is
-								// saved with an empty recipient.
+								// If the code matches no user, sUSU stays "" and nothing is
+								// saved.
 								sUSU	= drTABAUX.GetString( drTABAUX.GetOrdinal( "USUCOD" ) );
 								sEMA	= drTABAUX.GetString( drTABAUX.GetOrdinal( "USUMAI" ) );
 							}
 							drTABAUX.Close();
 
-							if( iMSGNUM != 0 )
+							if( sUSU == "" )
+							{
+								toolStripStatusLabelINF.Text 	= "El Usuario no Existe";
+							}
+							else if( iMSGNUM != 0 )
 							{
 								comAccDAT.CommandText	= "UPDATE MSG SET EMPCOD = @EMPCOD, MSGTIP = @MSGTIP, MSGDES = @MSGDES, MSGTXT = @MSGTXT, MSGREC = 'NO', USUENV = 'SERV', USUREC = @USUREC, FECENV = @FECENV, FECREC = @FECREC WHERE MSGNUM = " + iMSGNUM.ToString();
 								AsignarParametrosMSG( comAccDAT, sUSU, sFECENV, sFECREC );
@@ -377,7 +383,7 @@ namespace PDAServer
 
 						// The editor is cleared and iMSGNUM reset after saving, so the next send
 						// inserts a new row unless a list item is selected again.
-						NewMSG();
+						if( sUSU != "" ) NewMSG();
 					}
 					conAccCFG.Close();	
 					conAccDAT.Close();	
@@ -415,7 +421,8 @@ namespace PDAServer
 					comSqlite				= conSqlite.CreateCommand();
 
 					// Deletes every checked row in the list, not the selected one; the status
-					// shows "Mensaje Eliminado" if at least one delete affected a row.
+					// shows "Mensaje Eliminado" if at least one delete affected a row. When the
+					// row in the editor is deleted, the editor holds a new message again.
 					foreach( ListViewItem lstItem in listViewMSG.Items )
 					{
 						if( lstItem.Checked == true )
@@ -425,6 +432,7 @@ namespace PDAServer
 							if( comSqlite.ExecuteNonQuery() > 0 )
 							{
 								toolStripStatusLabelINF.Text 	= "Mensaje Eliminado";
+								if( lstItem.Text == iMSGNUM.ToString() ) iMSGNUM = 0;
 							}
 						}
 					}

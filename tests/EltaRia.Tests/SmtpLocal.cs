@@ -10,13 +10,15 @@ namespace EltaRia.Tests
 {
     //-----------------------------------------------------------
     //--SERVIDOR SMTP MINIMO PARA LAS PRUEBAS: ESCUCHA EN 127.0.0.1, ATIENDE UNA CONEXION CADA VEZ
-    //--(EHLO/HELO, MAIL, RCPT, DATA, QUIT) Y GUARDA EL TEXTO DE CADA DATA Y LOS DESTINOS (RCPT).
+    //--(EHLO/HELO, AUTH PLAIN, MAIL, RCPT, DATA, QUIT) Y GUARDA EL TEXTO DE CADA DATA, LOS DESTINOS
+    //--(RCPT) Y LOS USUARIOS (AUTH).
     public class SmtpLocal
     {
         private TcpListener xLIS = null;
         private Thread xHIL = null;
         private List<String> hMSG = new List<String>();
         private List<String> hRCP = new List<String>();
+        private List<String> hUSU = new List<String>();
 
         //-------------------------------------------------------
         public SmtpLocal(Int32 iPort)
@@ -34,6 +36,12 @@ namespace EltaRia.Tests
         public List<String> Destinos
         {
             get { lock (hMSG) { return new List<String>(hRCP); } }
+        }
+
+        //-------------------------------------------------------
+        public List<String> Usuarios
+        {
+            get { lock (hMSG) { return new List<String>(hUSU); } }
         }
 
         //-------------------------------------------------------
@@ -92,7 +100,13 @@ namespace EltaRia.Tests
                     {
                         case "EHLO":
                         case "HELO":
-                            xESC.WriteLine("250 localhost");
+                            xESC.WriteLine("250-localhost");
+                            xESC.WriteLine("250 AUTH PLAIN");
+                            break;
+                        case "AUTH":
+                            //--"AUTH PLAIN " + BASE64("\0usuario\0clave").
+                            lock (hMSG) { hUSU.Add(Encoding.UTF8.GetString(Convert.FromBase64String(sLIN.Substring(11))).Split('\0')[1]); }
+                            xESC.WriteLine("235 OK");
                             break;
                         case "RCPT":
                             lock (hMSG) { hRCP.Add(sLIN.Substring(sLIN.IndexOf(':') + 1).Trim(' ', '<', '>')); }

@@ -142,5 +142,34 @@ namespace PDAServer.Tests
             Assert.Contains(".IN000 " + sMAL, File.ReadAllText(csGLO.sPathLOG + DateTime.Now.ToString("yyyyMMdd") + ".log"));
             Entorno.Cerrar(frm);
         }
+
+        /// <summary>A reader still open on the file keeps the commit of the new schema from going through.</summary>
+        [Fact]
+        public void CrearDBDevuelveFalsoSiNoSeConfirma()
+        {
+            string sBD = Entorno.sPath + "crear.db";
+            File.Delete(sBD);
+            using (SQLiteConnection csCON = new SQLiteConnection("Data Source=" + sBD))
+            {
+                csCON.Open();
+                new SQLiteCommand("CREATE TABLE T (A); INSERT INTO T VALUES (1), (2)", csCON).ExecuteNonQuery();
+                using (SQLiteDataReader csDAT = new SQLiteCommand("SELECT A FROM T", csCON).ExecuteReader())
+                {
+                    Assert.True(csDAT.Read());
+                    Assert.False(CrearDB.Sqlite(sBD));
+                }
+            }
+        }
+
+        [Fact]
+        public void ExecuteAdapterDevuelveLosAcentos()
+        {
+            string sBD = Entorno.sPath + "acentos.db";
+            File.Delete(sBD);
+            Database xDb = new Database("Data Source=" + sBD);
+            xDb.ExecuteNonQuery("CREATE TABLE T (A text); INSERT INTO T VALUES ('Camión Ñandú')");
+            Assert.Contains("<A>Camión Ñandú</A>", xDb.ExecuteAdapter("SELECT A FROM T"));
+            xDb.Close();
+        }
     }
 }

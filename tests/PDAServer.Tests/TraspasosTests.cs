@@ -77,6 +77,24 @@ namespace PDAServer.Tests
             }
         }
 
+        /// <summary>The SMTP account is logged in with the company's user (EMPUSU), not its password.</summary>
+        [Fact]
+        public void EnviarMSJEntraEnElSmtpConElUsuarioDeLaEmpresa()
+        {
+            SmtpLocal csSMTP = new SmtpLocal(25);
+            csSMTP.Start();
+            try
+            {
+                Entorno.Sql(glo, "INSERT INTO MSG (EMPCOD, MSGTIP, MSGTXT, USUREC) VALUES ('E1', 'EMAIL', 'Cuerpo', 'V002')", true);
+                glo.EnviarMSJ();
+                Assert.Equal(new[] { "u1" }, csSMTP.Usuarios);
+            }
+            finally
+            {
+                csSMTP.Stop();
+            }
+        }
+
         [Fact]
         public void TraspasoGeneralRecogeEnvDelUnixYLlevaRecAlUnix()
         {

@@ -85,6 +85,42 @@ namespace PDAServer.Tests
             Cerrar(frm);
         }
 
+        [Fact]
+        public void MensajeListadoEnviadoATodosLlegaACadaUsuario()
+        {
+            FMain frm = Arrancar(17505);
+            Global csGLO = Glo(frm);
+            Sql(csGLO, "INSERT INTO EMP (EMPCOD) VALUES ('01');" +
+                       "INSERT INTO USU (USUCOD, EMPCOD) VALUES ('U001', '01'), ('U002', '01')");
+            Sql(csGLO, "INSERT INTO MSG (EMPCOD, MSGTIP, MSGTXT, USUREC) VALUES ('01', 'MSJ', 'Hola', 'U001')", true);
+            FMensajes frmMSG = new FMensajes(csGLO);
+            frmMSG.Show();
+            ListView listViewMSG = Campo<ListView>(frmMSG, "listViewMSG");
+            listViewMSG.Items[0].Selected = true;
+            Campo<ComboBox>(frmMSG, "comboBoxUSUREC").Text = "ALL";
+            Pulsar(frmMSG, "toolStripButtonENV");
+            Assert.Equal(new[] { "U001 Hola", "U002 Hola" }, Recibe(listViewMSG));
+            frmMSG.Dispose();
+            Cerrar(frm);
+        }
+
+        [Fact]
+        public void MensajeAUnUsuarioQueNoExisteNoSeGuarda()
+        {
+            FMain frm = Arrancar(17506);
+            Global csGLO = Glo(frm);
+            Sql(csGLO, "INSERT INTO EMP (EMPCOD) VALUES ('01')");
+            FMensajes frmMSG = new FMensajes(csGLO);
+            frmMSG.Show();
+            Campo<ComboBox>(frmMSG, "comboBoxUSUREC").Text = "U999";
+            Campo<TextBox>(frmMSG, "textBoxMSGTXT").Text = "Hola";
+            Pulsar(frmMSG, "toolStripButtonENV");
+            Assert.Equal(0L, Sql(csGLO, "SELECT count(*) FROM MSG", true));
+            Assert.NotEqual("Mensaje Guardado", Estado(frmMSG));
+            frmMSG.Dispose();
+            Cerrar(frm);
+        }
+
         private static string[] Recibe(ListView listViewMSG)
         {
             return listViewMSG.Items.Cast<ListViewItem>().Select(i => i.SubItems[5].Text + " " + i.SubItems[7].Text).ToArray();

@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -32,6 +34,38 @@ namespace PDAServer.Tests
             {
                 File.WriteAllBytes(sFIC, aORI);
             }
+        }
+
+        [Fact]
+        public void AlArrancarLaVersion10EsMasNuevaQueLa9()
+        {
+            string sFIC = Entorno.sPath + "sqlcese30.dll";
+            try
+            {
+                FMain frm = Entorno.Arrancar(17513, delegate
+                {
+                    Libreria(sFIC, "9.0.0.0");
+                    Directory.CreateDirectory(Entorno.sPath + "act");
+                    Libreria(Entorno.sPath + "act/sqlcese30.dll", "10.0.0.0");
+                });
+                Assert.Equal("10.0.0.0", FileVersionInfo.GetVersionInfo(sFIC).FileVersion);
+                Entorno.Cerrar(frm);
+            }
+            finally
+            {
+                File.Delete(sFIC);
+            }
+        }
+
+        /// <summary>An empty library whose file version is sVER.</summary>
+        private static void Libreria(string sFIC, string sVER)
+        {
+            AssemblyName anLIB = new AssemblyName(Path.GetFileNameWithoutExtension(sFIC));
+            AssemblyBuilder abLIB = AppDomain.CurrentDomain.DefineDynamicAssembly(anLIB, AssemblyBuilderAccess.Save, Path.GetDirectoryName(sFIC));
+            abLIB.SetCustomAttribute(new CustomAttributeBuilder(typeof(AssemblyFileVersionAttribute).GetConstructor(new[] { typeof(string) }), new object[] { sVER }));
+            abLIB.DefineDynamicModule(anLIB.Name, Path.GetFileName(sFIC));
+            abLIB.DefineVersionInfoResource();
+            abLIB.Save(Path.GetFileName(sFIC));
         }
 
         [Fact]

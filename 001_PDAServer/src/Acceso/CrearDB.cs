@@ -16,7 +16,7 @@ namespace PDAServer.Acceso
 		/// No primary key, so the same article and customer can hold several rows with different
 		/// DESDEFEC/HASTAFEC ranges; PLANTILLA defaults to 00000 and CATALOGO to N.
 		/// </summary>
-		private const string CDC = "Create TABLE CDC(COMDEPFLAG text,ARTICULO text,CLIENTE text,DESDEFEC text,HASTAFEC text,PVP decimal DEFAULT 0,BONIF decimal DEFAULT 0,DTO1 decimal DEFAULT 0,DTO2 decimal DEFAULT 0,PLANTILLA text DEFAULT 00000,CATALOGO text DEFAULT N)";
+		private const string CDC = "Create TABLE CDC(COMDEPFLAG text,ARTICULO text,CLIENTE text,DESDEFEC text,HASTAFEC text,PVP decimal DEFAULT 0,BONIF decimal DEFAULT 0,DTO1 decimal DEFAULT 0,DTO2 decimal DEFAULT 0,PLANTILLA text DEFAULT '00000',CATALOGO text DEFAULT N)";
 		private const string CFG = "Create TABLE CFG(TIPO text,CODIGO text,VALOR text)";
 		private const string CLI = "Create TABLE CLI(CLIENTE text PRIMARY KEY NOT NULL,NOMBRE text,NIF text,CONTACTO text,DIRECCION text,POBLACION text,PROVINCIA text,TELEFONOS text,OBSERVACION1 text,OBSERVACION2 text,REPARTO text,IVASN text,REQSN text,ORDEN text,ZONA text,REPRESENTANTE text,COOPERATIVA text,PROMOCION text,TARIFAGENERAL text,DTOPIE1 decimal DEFAULT 0,DTOPIE2 decimal DEFAULT 0,DTOPIE3 decimal DEFAULT 0,RIESGO decimal DEFAULT 0,DEBE decimal DEFAULT 0,VENTASANO decimal DEFAULT 0,VENTASANT decimal DEFAULT 0,MODIFPVPSN text,NFACRIE integer DEFAULT 0,ALBVALORARSN text,ALBFACT text,VISITADOSN text,VISITADOFECHA text,VISITADOHORA text,DIASRIE integer DEFAULT 0,DIASMAXVTO integer DEFAULT 0,FORCOBRO text,FILTRO text,ARTNEG text,REFEXTERNA text,VENTA text,MARGENVEN decimal DEFAULT 0,LATITUD decimal DEFAULT 0,LONGITUD decimal DEFAULT 0)";
 		private const string COO = "Create TABLE COO(COOPERATIVA text PRIMARY KEY NOT NULL,NIF text,NOMBRE text,DIRECCION text,POBLACION text,PROVINCIA text,TELEFONOS text,OBSERVACION1 text,OBSERVACION2 text,IVASN text,REQSN text,TARIFAGENERAL text,DTOPIE1 decimal DEFAULT 0,DTOPIE2 decimal DEFAULT 0,DTOPIE3 decimal DEFAULT 0,FACTURACLICOO text,MODIFPVPSN text,FORCOBRO text,ALBVALORARSN text DEFAULT S,ALBFACT text DEFAULT F,ARTNEG text DEFAULT N,REFEXTERNA text,VENTA text,GENCOBRO text DEFAULT S,RIESGO decimal DEFAULT 0,NFACRIE integer DEFAULT 0,DIASRIE integer DEFAULT 0)";
@@ -140,11 +140,12 @@ namespace PDAServer.Acceso
 			}
 			finally
 			{
-				// Close commits or rolls back according to the flag, then releases the file.
-				if (xDb != null) xDb.Close();
+				// Close commits or rolls back according to the flag, then releases the file; a
+				// failed commit makes the result false.
+				if (xDb != null && !xDb.Close()) b = false;
 			}
 
-			// Returns false when any statement failed.
+			// Returns false when any statement or the commit failed.
 			return b;
 		}
 	}

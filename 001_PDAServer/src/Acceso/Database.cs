@@ -43,10 +43,11 @@ namespace PDAServer.Acceso
 			}
 		}
 		//----------------------------------------------------------------
-		public void Close()
+		public bool Close()
 		{
-			// Errors from Commit or Rollback are swallowed, so a failed commit is not reported to
-			// the caller.
+			// Errors from Commit or Rollback are not thrown; Close returns false instead, so the
+			// caller learns that a commit failed.
+			bool bOK=true;
 			bOPE=false;
 			//--------------------------------------
 			if (CxTRA!=null)
@@ -57,7 +58,7 @@ namespace PDAServer.Acceso
 					else
 						CxTRA.Rollback();
 				}
-				catch{}
+				catch{bOK=false;}
 				finally
 				{
 					CxTRA.Dispose();
@@ -68,6 +69,7 @@ namespace PDAServer.Acceso
 				CxBDT.Close();
 				CxBDT.Dispose();
 			}
+			return bOK;
 		}
 		//----------------------------------------------------------------
 		public void Clear()
@@ -122,13 +124,10 @@ namespace PDAServer.Acceso
 			string sXml="";
 			if (ms.Length>0)
 			{
-				// GetBuffer may be longer than the data, so only ms.Length bytes are read, one
-				// char per byte.
+				// GetBuffer may be longer than the data, so only ms.Length bytes are decoded, as
+				// the UTF-8 that WriteXml writes.
 				byte [] VxDAT=ms.GetBuffer();
-				for (int n=0;n<ms.Length;n++)
-				{
-					sXml=sXml + Convert.ToChar(VxDAT[n]);
-				}
+				sXml=System.Text.Encoding.UTF8.GetString(VxDAT,0,(int)ms.Length);
 			}
 		
 			return sXml;
@@ -154,6 +153,7 @@ namespace PDAServer.Acceso
 			SQLiteDataReader xRes=CxCMD.ExecuteReader();
 			// Returns "0" when no row matches.
 			if (xRes.Read()) sRes=xRes[sIde].ToString();
+			xRes.Close();
 			return sRes;
 		}
 	}

@@ -786,8 +786,8 @@ namespace PDAServer.Acceso
             }
             finally
             {
-                // Closing and moving errors are swallowed, so Procesar can still return true when
-                // the copy to sPathENV failed.
+                // Closing and moving errors are not thrown, but they make Procesar return false,
+                // e.g. when the copy to sPathENV failed.
                 try
                 {
                    //Cerrar y mover
@@ -817,6 +817,7 @@ namespace PDAServer.Acceso
                 }
                 catch
                 {
+                    EnProceso = false;
                 }
             }
             // The wait cursor is reset on every path, because the catch and finally blocks both
