@@ -43,7 +43,10 @@ namespace ServidorActualizaciones
             {
                 String sVER = FileVersionInfo.GetVersionInfo(fiAPP.FullName).FileVersion;
                 String sFEC = fiAPP.LastWriteTime.ToString("yyyy/MM/dd HH:mm");
-                if (String.IsNullOrEmpty(sVER) ? String.Compare(sFEC, sREG[2]) > 0 : String.Compare(sVER, sREG[1]) > 0)
+                Version vVER, vREG;
+                //--VERSIONES COMPARADAS COMO NUMEROS (10.0 ES MAS NUEVA QUE 9.0); COMO TEXTO SI NO LO SON.
+                Boolean bNUE = Version.TryParse(sVER, out vVER) && Version.TryParse(sREG[1], out vREG) ? vVER > vREG : String.Compare(sVER, sREG[1]) > 0;
+                if (String.IsNullOrEmpty(sVER) ? String.Compare(sFEC, sREG[2]) > 0 : bNUE)
                 {
                     String sAPP = "©APP÷" + fiAPP.Name + "#" + (String.IsNullOrEmpty(sVER) ? "0.0.0.0" : sVER) + "#" + sFEC;
                     zCLI.Enviar(sAPP, File.ReadAllBytes(fiAPP.FullName));
