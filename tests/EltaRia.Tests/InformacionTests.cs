@@ -5,6 +5,10 @@ using System.Windows.Forms;
 using EltaRia.Comun;
 using Xunit;
 
+// Windows Forms under Mono starts its X connection once: test classes that make controls on two
+// threads at a time can crash the test host, so the classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace EltaRia.Tests
 {
     public class InformacionTests

@@ -199,10 +199,12 @@ namespace EltaRia.Conexion
 				if (SckSER != null)
 				{
 					// Rebinding the same port needs the old listener closed first. Its clients are
-					// disconnected and dropped from the list.
+					// disconnected and dropped from the list. SckSER is cleared before the close, so
+					// the old listener's pending accept is ignored by its callback.
 					foreach (Cliente zCLI in LstCLI.ToArray()) zCLI.Desconectar(true);
-					SckSER.Close();
+					Socket SckANT = SckSER;
 					SckSER = null;
+					SckANT.Close();
 					LstCLI.Clear();
 				}
 
