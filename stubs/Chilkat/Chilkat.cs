@@ -127,11 +127,6 @@ namespace Chilkat
             get { return xRun != null && xRun.IsCompleted; }
         }
 
-        public int PercentDone
-        {
-            get { return Finished ? 100 : 0; }
-        }
-
         public int StatusInt
         {
             get { return xRun == null ? 1 : (xRun.IsCompleted ? 7 : 3); }

@@ -40,17 +40,17 @@ namespace EltaRia.Conexion
 				}
 				xMail = new Email();
 				xMail.From = xDocu.sUSU;
-				foreach (string item in hMailto)
+				foreach (string sMail in hMailto)
 				{
-					xMail.AddTo("", item);
+					xMail.AddTo("", sMail);
 				}
-				foreach (string item in hMailcc)
+				foreach (string sMail in hMailcc)
 				{
-					xMail.AddCC("", item);
+					xMail.AddCC("", sMail);
 				}
-				foreach (string item in hMailcco)
+				foreach (string sMail in hMailcco)
 				{
-					xMail.AddBcc("", item);
+					xMail.AddBcc("", sMail);
 				}
 				// When bCCO is set the sender also receives a blind copy.
 				if (xDocu.bCCO)
@@ -59,9 +59,9 @@ namespace EltaRia.Conexion
 				}
 				xMail.Subject = sTitulo;
 				xMail.Body = sCuerpo;
-				foreach (string item in hDocums)
+				foreach (string sDocum in hDocums)
 				{
-					xMail.AddFileAttachment(item);
+					xMail.AddFileAttachment(sDocum);
 				}
 				xSmtp = new MailMan();
 				xSmtp.SmtpHost = xDocu.sSER;
@@ -78,22 +78,16 @@ namespace EltaRia.Conexion
 					return;
 				}
 				// SendEmailAsync only creates the task; nothing is sent until Run starts it.
-				bool flag = task.Run();
-				if (!flag)
+				if (!task.Run())
 				{
 					xDocu.sERR = task.LastErrorText;
 					SendCompletedEvent();
 					return;
 				}
-				int num = 0;
 				// Blocks the calling thread, polling every 100 ms until the task finishes, so
 				// Enviar returns only after the send is over and the event has fired.
 				while (!task.Finished)
 				{
-					if (task.PercentDone != num)
-					{
-						num = task.PercentDone;
-					}
 					task.SleepMs(100);
 				}
 				// StatusInt 7 is the only status treated as completion; any other final status is
@@ -106,8 +100,7 @@ namespace EltaRia.Conexion
 				}
 				// A finished task can still carry a failed send, so its boolean result is checked
 				// as well.
-				flag = task.GetResultBool();
-				if (!flag)
+				if (!task.GetResultBool())
 				{
 					xDocu.sERR = task.ResultErrorText;
 				}
@@ -121,8 +114,7 @@ namespace EltaRia.Conexion
 		}
 		private void Mensaje()
 		{
-			bool flag = xSmtp.SendEmail(xMail);
-			if (!flag)
+			if (!xSmtp.SendEmail(xMail))
 			{
 				xDocu.sERR = "Error al Enviar el Email";
 			}
