@@ -130,75 +130,75 @@ namespace EltaRia.Conexion
 		/// </summary>
 		public FileInfo Comprimir(FileInfo fiIN)
 		{
-			FileStream fileStream = fiIN.OpenRead();
-			FileStream fileStream2 = File.Create(fiIN.FullName + ".GZ");
-			// Disposing the GZipStream flushes the compressed trailer and closes fileStream2
+			FileStream Str_IN = fiIN.OpenRead();
+			FileStream Str_ZIP = File.Create(fiIN.FullName + ".GZ");
+			// Disposing the GZipStream flushes the compressed trailer and closes Str_ZIP
 			// before the close calls below.
-			using (fileStream)
-			using (fileStream2)
-			using (GZipStream stream = new GZipStream(fileStream2, CompressionMode.Compress))
+			using (Str_IN)
+			using (Str_ZIP)
+			using (GZipStream zipStream = new GZipStream(Str_ZIP, CompressionMode.Compress))
 			{
 				byte[] buffer = new byte[ZIP_BUF];
-				int count;
-				while ((count = fileStream.Read(buffer, 0, buffer.Length)) > 0)
+				int iCuenta;
+				while ((iCuenta = Str_IN.Read(buffer, 0, buffer.Length)) > 0)
 				{
-					stream.Write(buffer, 0, count);
+					zipStream.Write(buffer, 0, iCuenta);
 				}
 			}
-			fileStream.Close();
-			fileStream2.Close();
+			Str_IN.Close();
+			Str_ZIP.Close();
 			if (fiIN.Exists)
 			{
 				fiIN.Delete();
 			}
-			return new FileInfo(fileStream2.Name);
+			return new FileInfo(Str_ZIP.Name);
 		}
 		public FileInfo Descomprimir(FileInfo fiIN)
 		{
-			FileStream fileStream = fiIN.OpenRead();
+			FileStream Str_IN = fiIN.OpenRead();
 			// Drops the last extension, e.g. "a.txt.GZ" becomes "a.txt"; a name without a dot
 			// makes LastIndexOf return -1 and Substring throw.
-			FileStream fileStream2 = File.Create(fiIN.FullName.Substring(0, fiIN.FullName.LastIndexOf('.')));
-			using (fileStream)
-			using (fileStream2)
-			using (Stream stream = new GZipStream(fileStream, CompressionMode.Decompress))
+			FileStream Str_OUT = File.Create(fiIN.FullName.Substring(0, fiIN.FullName.LastIndexOf('.')));
+			using (Str_IN)
+			using (Str_OUT)
+			using (Stream oZIP = new GZipStream(Str_IN, CompressionMode.Decompress))
 			{
 				byte[] buffer = new byte[ZIP_BUF];
-				int count;
-				while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
+				int iCuenta;
+				while ((iCuenta = oZIP.Read(buffer, 0, buffer.Length)) > 0)
 				{
-					fileStream2.Write(buffer, 0, count);
+					Str_OUT.Write(buffer, 0, iCuenta);
 				}
 			}
-			fileStream.Close();
-			fileStream2.Close();
+			Str_IN.Close();
+			Str_OUT.Close();
 			if (fiIN.Exists)
 			{
 				fiIN.Delete();
 			}
-			return new FileInfo(fileStream2.Name);
+			return new FileInfo(Str_OUT.Name);
 		}
 		/// <summary>
 		/// Like Descomprimir but forces a ".pdf" name and keeps the compressed input.
 		/// </summary>
 		public FileInfo DescomprimirWatermark(FileInfo fiIN)
 		{
-			FileStream fileStream = fiIN.OpenRead();
-			FileStream fileStream2 = File.Create(fiIN.FullName.Substring(0, fiIN.FullName.LastIndexOf('.')) + ".pdf");
-			using (fileStream)
-			using (fileStream2)
-			using (Stream stream = new GZipStream(fileStream, CompressionMode.Decompress))
+			FileStream Str_IN = fiIN.OpenRead();
+			FileStream Str_OUT = File.Create(fiIN.FullName.Substring(0, fiIN.FullName.LastIndexOf('.')) + ".pdf");
+			using (Str_IN)
+			using (Str_OUT)
+			using (Stream oZIP = new GZipStream(Str_IN, CompressionMode.Decompress))
 			{
 				byte[] buffer = new byte[ZIP_BUF];
-				int count;
-				while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
+				int iCuenta;
+				while ((iCuenta = oZIP.Read(buffer, 0, buffer.Length)) > 0)
 				{
-					fileStream2.Write(buffer, 0, count);
+					Str_OUT.Write(buffer, 0, iCuenta);
 				}
 			}
-			fileStream.Close();
-			fileStream2.Close();
-			return new FileInfo(fileStream2.Name);
+			Str_IN.Close();
+			Str_OUT.Close();
+			return new FileInfo(Str_OUT.Name);
 		}
 	}
 }
@@ -213,11 +213,11 @@ namespace EltaRia.Datos
 		/// </summary>
 		public Dato GetDato(string sCampo)
 		{
-			foreach (Dato hDato in hDatos)
+			foreach (Dato xDat in hDatos)
 			{
-				if (hDato.Campo == sCampo)
+				if (xDat.Campo == sCampo)
 				{
-					return hDato;
+					return xDat;
 				}
 			}
 			return new Dato(sCampo, "");
@@ -227,21 +227,21 @@ namespace EltaRia.Datos
 		/// </summary>
 		public void SetDato(Dato xUpdate)
 		{
-			Dato dato = hDatos.Find((Dato Dato) => Dato.Campo == xUpdate.Campo);
-			if (dato == null)
+			Dato xDat = hDatos.Find(xBus => xBus.Campo == xUpdate.Campo);
+			if (xDat == null)
 			{
 				hDatos.Add(xUpdate);
 			}
 			else
 			{
-				dato.Texto = xUpdate.Texto;
+				xDat.Texto = xUpdate.Texto;
 			}
 		}
 		public void SetDatos(List<Dato> hUpdate)
 		{
-			foreach (Dato item in hUpdate)
+			foreach (Dato xDat in hUpdate)
 			{
-				SetDato(item);
+				SetDato(xDat);
 			}
 		}
 	}
@@ -256,41 +256,41 @@ namespace EltaRia.Gestion
 			FileInfo fileInfo = new FileInfo(sFile);
 			if (fileInfo.Exists)
 			{
-				string text = "";
-				StreamReader streamReader = null;
+				string sLinea = "";
+				StreamReader xReader = null;
 				try
 				{
-					streamReader = new StreamReader(sFile);
-					while ((text = streamReader.ReadLine()) != null)
+					xReader = new StreamReader(sFile);
+					while ((sLinea = xReader.ReadLine()) != null)
 					{
-						if (text.Trim().Length <= 0 || text.Trim()[0] == '#')
+						if (sLinea.Trim().Length <= 0 || sLinea.Trim()[0] == '#')
 						{
 							continue;
 						}
 						// Lines with no '=' or more than one are ignored; a repeated key
 						// accumulates every value in file order.
-						string[] array = text.Split('=');
-						if (array.Length == 2)
+						string[] xArr = sLinea.Split('=');
+						if (xArr.Length == 2)
 						{
-							List<string> list = Values(array[0].Trim());
-							list.Add(array[1].Trim());
-							if (hOptions.ContainsKey(array[0].Trim()))
+							List<string> hValores = Values(xArr[0].Trim());
+							hValores.Add(xArr[1].Trim());
+							if (hOptions.ContainsKey(xArr[0].Trim()))
 							{
-								hOptions[array[0].Trim()] = list;
+								hOptions[xArr[0].Trim()] = hValores;
 							}
 							else
 							{
-								hOptions.Add(array[0].Trim(), list);
+								hOptions.Add(xArr[0].Trim(), hValores);
 							}
 						}
 					}
-					streamReader.Close();
+					xReader.Close();
 				}
 				catch
 				{
-					if (streamReader != null)
+					if (xReader != null)
 					{
-						streamReader.Close();
+						xReader.Close();
 					}
 				}
 			}
