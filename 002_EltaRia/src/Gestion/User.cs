@@ -23,61 +23,61 @@ namespace EltaRia.Gestion
 
         public bool Existe(string sUSU)
         {
-            bool flag = false;
+            bool bExiste = false;
             for (int i = 0; i < this.listViewUSU.Items.Count; i++)
             {
                 if (this.listViewUSU.Items[i].Text == sUSU)
                 {
-                    flag = true;
+                    bExiste = true;
                     i = this.listViewUSU.Items.Count;
                 }
             }
-            return flag;
+            return bExiste;
         }
 
         public string GetSesion(string sUSU)
         {
-            string str = "";
+            string sSES = "";
             for (int i = 0; i < this.listViewUSU.Items.Count; i++)
             {
                 if (this.listViewUSU.Items[i].Text == sUSU)
                 {
-                    str = this.listViewUSU.Items[i].SubItems[4].Text;
+                    sSES = this.listViewUSU.Items[i].SubItems[4].Text;
                     i = this.listViewUSU.Items.Count;
                 }
             }
-            return str;
+            return sSES;
         }
 
         public string GetOrdenador(string sUSU)
         {
-            string str = "";
+            string sORD = "";
             for (int i = 0; i < this.listViewUSU.Items.Count; i++)
             {
                 if (this.listViewUSU.Items[i].Text == sUSU)
                 {
-                    str = this.listViewUSU.Items[i].SubItems[1].Text;
+                    sORD = this.listViewUSU.Items[i].SubItems[1].Text;
                     i = this.listViewUSU.Items.Count;
                 }
             }
-            return str;
+            return sORD;
         }
 
         public List<Usuario> GetUsers()
         {
-            List<Usuario> list = new List<Usuario>();
+            List<Usuario> hUsuarios = new List<Usuario>();
             for (int i = 0; i < this.listViewUSU.Items.Count; i++)
             {
-                Usuario item = new Usuario();
-                item.sUSU = this.listViewUSU.Items[i].Text; //USUARIO
-                item.sORD = this.listViewUSU.Items[i].SubItems[1].Text; //ORDENADOR
-                item.sTIP = this.listViewUSU.Items[i].SubItems[2].Text; //TIPO
-                item.sVER = this.listViewUSU.Items[i].SubItems[3].Text; //VERSION
-                item.sSES = this.listViewUSU.Items[i].SubItems[4].Text; //SESIÓN
-                item.sHOR = this.listViewUSU.Items[i].SubItems[5].Text; //HORA
-                list.Add(item);
+                Usuario xUsuario = new Usuario();
+                xUsuario.sUSU = this.listViewUSU.Items[i].Text; //USUARIO
+                xUsuario.sORD = this.listViewUSU.Items[i].SubItems[1].Text; //ORDENADOR
+                xUsuario.sTIP = this.listViewUSU.Items[i].SubItems[2].Text; //TIPO
+                xUsuario.sVER = this.listViewUSU.Items[i].SubItems[3].Text; //VERSION
+                xUsuario.sSES = this.listViewUSU.Items[i].SubItems[4].Text; //SESIÓN
+                xUsuario.sHOR = this.listViewUSU.Items[i].SubItems[5].Text; //HORA
+                hUsuarios.Add(xUsuario);
             }
-            return list;
+            return hUsuarios;
         }
 
         public void Set(string sUSU, string sORD, string sTIP, string sVER, string sSES, string sHOR)
