@@ -28,7 +28,7 @@ namespace EltaRia.Conexion
         private Object oObject = null;
 
         private SCK_EST eEST = SCK_EST.OKI;
-        private Byte[] BtBUF = new Byte[2048];
+        private Byte[] BtBUF = new Byte[Global.SCK_BUF];
         private Socket SckCB = null;
         private DateTime DtINI = DateTime.Now;
         private DateTime DtFIN = DateTime.Now;

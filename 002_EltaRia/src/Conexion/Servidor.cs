@@ -223,7 +223,7 @@ namespace EltaRia.Conexion
 				SckSER.Bind(iEnd);
 
 				// COMESAR A ESCUCHAR A LOS CLIENTES QUE SE CONECTEN
-				SckSER.Listen(100);
+				SckSER.Listen(Global.SCK_BAK);
 				// Only one accept is pending at a time; each callback queues the next one. The
 				// listener goes with it, so a callback of a listener already replaced is ignored.
 				SckSER.BeginAccept(new AsyncCallback(Aceptar_CallBack), SckSER);
