@@ -67,9 +67,6 @@ namespace PDAServer
             GzINF            = new Informacion(csGLO.sPathLOG,listViewINF);
             GzINF.OnInfoLog += new InfoLog(GzINF_OnInfoLog);
 
-            tabPageANT.Controls.Add(csGLO.csANT);
-            tabPageWEB.Controls.Add(csGLO.csWEB);
-
             // This must run before the version string below is built, because the click handler
             // loads the licence keys and sets LicenciasTotales and LicenciasActivas, which are
             // embedded in that string.
@@ -78,7 +75,7 @@ namespace PDAServer
             csGLO.csANT = new UCAnt(csGLO.sPath,csGLO.sPathCFG,csGLO.sPathACT,"",csGLO.sPathENV);
             // The version record packs name, build, mode, the C: volume serial, machine name and
             // both licence counts into one '#'-separated line.
-            csGLO.csANT.Version.Add("©VER÷#NOM:" + "PDAServer" + "#VER:" + "660" + "#MOD:" + "0" + "#ORD:" + Ordenador.GetVolumeSerial("C") + 
+            csGLO.csANT.Version.Add("©VER÷#NOM:" + Global.APPNOM + "#VER:" + Global.APPVER + "#MOD:" + "0" + "#ORD:" + Ordenador.GetVolumeSerial("C") + 
                                                                                                  "#MAQ:" + Environment.MachineName + 
                                                                                                  "#LIC:" + csGLO.LicenciasTotales.ToString() + 
                                                                                                  "#LAC:" + csGLO.LicenciasActivas.ToString());
@@ -132,7 +129,7 @@ namespace PDAServer
                    case "Actualizar":
                        Visible      = true;
                        WindowState  = FormWindowState.Normal;
-                       GzINF.Add(4,"SERVER","Actualizaciones Existentes",System.Drawing.Color.Black);
+                       GzINF.Add(Global.LogALE,"SERVER","Actualizaciones Existentes",System.Drawing.Color.Black);
                        break;
                }
                break;
@@ -168,7 +165,6 @@ namespace PDAServer
 
         String   sVER = "";
         String   sFEC = "";
-        String   sNOM = "";
         FileInfo aFIL = null;
 
         String   sFAC = "";
@@ -266,7 +262,7 @@ namespace PDAServer
         }
         catch(Exception e)
         {
-            GzINF.Add(1,"DEL001",e.Message,System.Drawing.Color.Black);
+            GzINF.Add(Global.LogKAO,"DEL001",e.Message,System.Drawing.Color.Black);
         }
     }
 
@@ -574,7 +570,7 @@ namespace PDAServer
            catch(Exception ex)
            {
                 if(cPRO != null) cPRO.Close();
-                csGLO.frmMAIN.GzINF.Add(1,"Aplicacion","VNC: " + ex.Message,Color.Red);
+                csGLO.frmMAIN.GzINF.Add(Global.LogKAO,"Aplicacion","VNC: " + ex.Message,Color.Red);
            }
         }
     }
@@ -588,7 +584,7 @@ namespace PDAServer
             cPRO                       = new Process();
             // Hands the update to Actualizar.exe, passing this executable's name.
             cPRO.StartInfo.FileName    = csGLO.sPath + "Actualizar.exe";
-            cPRO.StartInfo.Arguments   = "act " + "PDAServer" + ".exe";
+            cPRO.StartInfo.Arguments   = "act " + Global.APPNOM + ".exe";
             cPRO.Start();
 
             // Waits a second for the updater to start, then exits so the running executable can be
@@ -599,7 +595,7 @@ namespace PDAServer
         catch(Exception ex)
         {
             if(cPRO != null) cPRO.Close();
-            csGLO.frmMAIN.GzINF.Add(1,"Actualizar",ex.Message,Color.Red);
+            csGLO.frmMAIN.GzINF.Add(Global.LogKAO,"Actualizar",ex.Message,Color.Red);
         }
     }
 

@@ -782,7 +782,7 @@ namespace PDAServer.Acceso
                 // The line being processed when the failure happened is logged in red, which shows
                 // which record stopped the load. If the failure came before the first read, the
                 // logged line is empty.
-                csGLO.frmMAIN.GzINF.Add(1, ".IN000", sLINEA, Color.Red);
+                csGLO.frmMAIN.GzINF.Add(Global.LogKAO, ".IN000", sLINEA, Color.Red);
             }
             finally
             {
