@@ -131,7 +131,7 @@ namespace EltaRia.Componentes
             {
                 cPRO = new Process();
                 cPRO.StartInfo.FileName = sPath + "Actualizar.exe";
-                cPRO.StartInfo.Arguments = "act " + "PDAServer" + ".exe";
+                cPRO.StartInfo.Arguments = "act PDAServer.exe";
                 cPRO.Start();
 
                 Thread.Sleep(1000);
