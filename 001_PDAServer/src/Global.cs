@@ -47,7 +47,7 @@ namespace PDAServer {
         public UCWeb csWEB;
         public SerSocket sckSER;
         /// <summary>
-        /// The message database name carries the year taken at construction, so a server left
+        /// The orders table name carries the year taken at construction, so a server left
         /// running past New Year keeps the old year's name.
         /// </summary>
         public string SERPED = "srvped." + DateTime.Now.ToString("yyyy") + ".tb";
@@ -427,14 +427,14 @@ namespace PDAServer {
         /// <summary>Metodo para Traspasar los Prefijos para Utilizar UNIX</summary>
         public void TraspasoREC() {
             SQLiteConnection csCON = null;
-            SQLiteCommand csCMD_1 = null;
-            SQLiteCommand csCMD_2 = null;
-            SQLiteDataReader csCMD = null;
-            SQLiteDataReader csIMP = null;
+            SQLiteCommand csCMDUSU = null;
+            SQLiteCommand csCMDEMP = null;
+            SQLiteDataReader csUSU = null;
+            SQLiteDataReader csEMP = null;
             try {
                 csCON = new SQLiteConnection(this.sAccCFG);
-                csCMD_1 = csCON.CreateCommand();
-                csCMD_2 = csCON.CreateCommand();
+                csCMDUSU = csCON.CreateCommand();
+                csCMDEMP = csCON.CreateCommand();
                 csCON.Open();
                 DirectoryInfo csREC = new DirectoryInfo(this.sPathREC);
                 FileInfo[] hFILES = csREC.GetFiles();
@@ -455,37 +455,37 @@ namespace PDAServer {
                     }
                     //Envio
                     if (bMOVER) {
-                        csCMD_1.CommandText = "SELECT * FROM USU WHERE USUCOD=@USUCOD";
-                        csCMD_1.Parameters.Clear();
-                        csCMD_1.Parameters.AddWithValue("@USUCOD", sUSUARIO);
-                        csCMD = csCMD_1.ExecuteReader();
-                        if (csCMD.Read()) {
-                            csCMD_2.CommandText = "SELECT * FROM EMP WHERE EMPCOD=@EMPCOD";
-                            csCMD_2.Parameters.Clear();
-                            csCMD_2.Parameters.AddWithValue("@EMPCOD", csCMD.GetString(csCMD.GetOrdinal("EMPCOD")));
-                            csIMP = csCMD_2.ExecuteReader();
-                            if (csIMP.Read()) {
-                                if (csIMP.GetString(csIMP.GetOrdinal("UNIDIR")) != "") {
+                        csCMDUSU.CommandText = "SELECT * FROM USU WHERE USUCOD=@USUCOD";
+                        csCMDUSU.Parameters.Clear();
+                        csCMDUSU.Parameters.AddWithValue("@USUCOD", sUSUARIO);
+                        csUSU = csCMDUSU.ExecuteReader();
+                        if (csUSU.Read()) {
+                            csCMDEMP.CommandText = "SELECT * FROM EMP WHERE EMPCOD=@EMPCOD";
+                            csCMDEMP.Parameters.Clear();
+                            csCMDEMP.Parameters.AddWithValue("@EMPCOD", csUSU.GetString(csUSU.GetOrdinal("EMPCOD")));
+                            csEMP = csCMDEMP.ExecuteReader();
+                            if (csEMP.Read()) {
+                                if (csEMP.GetString(csEMP.GetOrdinal("UNIDIR")) != "") {
                                     try {
                                         // Copy then delete: a failed copy keeps the local file,
                                         // and a failed delete leaves it in both places; either is
                                         // ignored and retried on the next call.
-                                        fiREC.CopyTo(csIMP.GetString(csIMP.GetOrdinal("UNIDIR")) + @"\rec\" + fiREC.Name, true);
+                                        fiREC.CopyTo(csEMP.GetString(csEMP.GetOrdinal("UNIDIR")) + @"\rec\" + fiREC.Name, true);
                                         fiREC.Delete();
                                     } catch {
 
                                     }
                                 }
                             }
-                            csIMP.Close();
+                            csEMP.Close();
                         }
-                        csCMD.Close();
+                        csUSU.Close();
                     }
                 }
                 csCON.Close();
             }catch(Exception e){
-                if (csCMD != null) csCMD.Close();
-                if (csIMP != null) csIMP.Close();
+                if (csUSU != null) csUSU.Close();
+                if (csEMP != null) csEMP.Close();
                 if (csCON != null) csCON.Close();
                 this.frmMAIN.GzINF.Add(Global.LogKAO, "GLO003", e.Message, Color.Red);
             }
@@ -496,16 +496,16 @@ namespace PDAServer {
         /// <summary>Metodo para Traspasar los Prefijos para Utilizar UNIX</summary>
         public void TraspasoENV() {
             SQLiteConnection csCON = null;
-            SQLiteCommand csCMD_1 = null;
-            SQLiteCommand csCMD_2 = null;
+            SQLiteCommand csCMDEMP = null;
+            SQLiteCommand csCMDUSU = null;
             SQLiteDataReader csDAT = null;
             try {
                 //Abrir la Conexion
                 csCON = new SQLiteConnection(this.sAccCFG);
-                csCMD_1 = csCON.CreateCommand();
+                csCMDEMP = csCON.CreateCommand();
                 csCON.Open();
-                csCMD_1.CommandText = "SELECT * FROM EMP";
-                csDAT = csCMD_1.ExecuteReader();
+                csCMDEMP.CommandText = "SELECT * FROM EMP";
+                csDAT = csCMDEMP.ExecuteReader();
                 while (csDAT.Read()) {
                     if (csDAT.GetString(csDAT.GetOrdinal("UNIDIR")) != "") {
                         DirectoryInfo csUNIX = new DirectoryInfo(csDAT.GetString(csDAT.GetOrdinal("UNIDIR")) + @"\env\");
@@ -534,14 +534,14 @@ namespace PDAServer {
                                         FileInfo csPRO = new FileInfo(this.sPathPRO + fiENV.Name);
                                         // A new command is created for each .IN file so its
                                         // parameter list starts empty.
-                                        csCMD_2 = csCON.CreateCommand();
-                                        csCMD_2.CommandText = "SELECT * FROM USU WHERE USUCOD=@USUCOD";
-                                        csCMD_2.Parameters.AddWithValue("@USUCOD", csPRO.Name.Substring(0, 4));
-                                        SQLiteDataReader csTMP = csCMD_2.ExecuteReader();
-                                        if (csTMP.Read()) {
-                                            if (csTMP["USUDAT"].ToString().Length > 0) sTIPO = csTMP["USUDAT"].ToString().Split('#')[0];
+                                        csCMDUSU = csCON.CreateCommand();
+                                        csCMDUSU.CommandText = "SELECT * FROM USU WHERE USUCOD=@USUCOD";
+                                        csCMDUSU.Parameters.AddWithValue("@USUCOD", csPRO.Name.Substring(0, 4));
+                                        SQLiteDataReader csUSU = csCMDUSU.ExecuteReader();
+                                        if (csUSU.Read()) {
+                                            if (csUSU["USUDAT"].ToString().Length > 0) sTIPO = csUSU["USUDAT"].ToString().Split('#')[0];
                                         }
-                                        csTMP.Close();
+                                        csUSU.Close();
 
                                         //Procesar el Fichero
                                         bool bProceso = false;
