@@ -142,8 +142,8 @@ namespace PDAServer
             }
             catch (Exception ex)
             {
-                // Closing the connection also ends the reader, so only the connection is closed
-                // here.
+                // Only the connection is closed here; a reader still open keeps the file until it
+                // is collected.
                 if (dbConexion != null) dbConexion.Close();
 
                 toolStripStatusLabelINF.Text = ex.Message;

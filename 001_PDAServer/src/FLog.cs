@@ -59,11 +59,11 @@ namespace PDAServer
         {
             // ItemCheck fires before the state changes, so the new state is the opposite of
             // Checked.
-            bool sActivar = !listViewLOG.Items[e.Index].Checked;
+            bool bActivar = !listViewLOG.Items[e.Index].Checked;
 
             // When unchecking, the button stays enabled only if some other item is still checked;
             // the item being changed is skipped because its Checked is still the old value.
-            if (!sActivar)
+            if (!bActivar)
             {
                 //---
                 // Ver si alguno esta chequeado
@@ -74,14 +74,14 @@ namespace PDAServer
                     {
                         if (LSIT.Checked)
                         {
-                            sActivar = true;
+                            bActivar = true;
                             break;
                         } // if
                     } // if
                 } // foreach
             } // if
 
-            if (sActivar)
+            if (bActivar)
                 toolStripButtonDEL.Enabled = true;
             else
                 toolStripButtonDEL.Enabled = false;

@@ -161,21 +161,21 @@ namespace PDAServer
 					conAcc.Open();
 					comAcc				= conAcc.CreateCommand();
 					comAcc.CommandText	= "SELECT * FROM MSG WHERE MSGNUM=" + iMSGNUM.ToString();
-					System.Data.SQLite.SQLiteDataReader	myReaderPDA	= comAcc.ExecuteReader();
+					System.Data.SQLite.SQLiteDataReader	drTABLA	= comAcc.ExecuteReader();
 
-					if( myReaderPDA.Read() )
+					if( drTABLA.Read() )
 					{
-						comboBoxEMPCOD.Text				= myReaderPDA.GetString( myReaderPDA.GetOrdinal( "EMPCOD" ) );
-						comboBoxUSUREC.Text				= myReaderPDA.GetString( myReaderPDA.GetOrdinal( "USUREC" ) );
-						comboBoxMSGTIP.Text				= myReaderPDA.GetString( myReaderPDA.GetOrdinal( "MSGTIP" ) );
-						textBoxMSGDES.Text					= myReaderPDA.GetString( myReaderPDA.GetOrdinal( "MSGDES" ) );
-						textBoxMSGTXT.Text					= myReaderPDA.GetString( myReaderPDA.GetOrdinal( "MSGTXT" ) );
-						textBoxFECENV.Text					= myReaderPDA.GetString( myReaderPDA.GetOrdinal( "FECENV" ) );
-						textBoxFECREC.Text					= myReaderPDA.GetString( myReaderPDA.GetOrdinal( "FECREC" ) );
+						comboBoxEMPCOD.Text				= drTABLA.GetString( drTABLA.GetOrdinal( "EMPCOD" ) );
+						comboBoxUSUREC.Text				= drTABLA.GetString( drTABLA.GetOrdinal( "USUREC" ) );
+						comboBoxMSGTIP.Text				= drTABLA.GetString( drTABLA.GetOrdinal( "MSGTIP" ) );
+						textBoxMSGDES.Text					= drTABLA.GetString( drTABLA.GetOrdinal( "MSGDES" ) );
+						textBoxMSGTXT.Text					= drTABLA.GetString( drTABLA.GetOrdinal( "MSGTXT" ) );
+						textBoxFECENV.Text					= drTABLA.GetString( drTABLA.GetOrdinal( "FECENV" ) );
+						textBoxFECREC.Text					= drTABLA.GetString( drTABLA.GetOrdinal( "FECREC" ) );
 
 						// A received row (MSGREC "SI") has both delete and send disabled; any
 						// other value leaves them enabled.
-						if( myReaderPDA.GetString( myReaderPDA.GetOrdinal( "MSGREC" ) ) == "SI" )
+						if( drTABLA.GetString( drTABLA.GetOrdinal( "MSGREC" ) ) == "SI" )
 						{
 							toolStripButtonDEL.Enabled		= false;
 							toolStripButtonENV.Enabled		= false;
@@ -186,7 +186,7 @@ namespace PDAServer
 							toolStripButtonENV.Enabled		= true;
 						}
 					}
-					myReaderPDA.Close();
+					drTABLA.Close();
 					conAcc.Close();	
 				}
 				catch( Exception e )

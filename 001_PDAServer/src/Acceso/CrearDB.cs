@@ -87,7 +87,7 @@ namespace PDAServer.Acceso
 		{
 			// Stays true only if every statement runs; the first failure stops the remaining
 			// statements.
-			bool b = true;
+			bool bOK = true;
 			Database xDb = null;
 
 			try
@@ -134,7 +134,7 @@ namespace PDAServer.Acceso
 			}
 			catch
 			{
-				b = false;
+				bOK = false;
 				// Makes Close roll back, so a failed run leaves no partial schema behind.
 				if (xDb!=null) xDb.Commit=false;
 			}
@@ -142,11 +142,11 @@ namespace PDAServer.Acceso
 			{
 				// Close commits or rolls back according to the flag, then releases the file; a
 				// failed commit makes the result false.
-				if (xDb != null && !xDb.Close()) b = false;
+				if (xDb != null && !xDb.Close()) bOK = false;
 			}
 
 			// Returns false when any statement or the commit failed.
-			return b;
+			return bOK;
 		}
 	}
 }

@@ -85,19 +85,19 @@ namespace PDAServer.Acceso
 		//----------------------------------------------------------------
 		public void ModParameter(string sNom,object oVal)
 		{
-			bool b=false;
+			bool bEXI=false;
 		
 			foreach(SQLiteParameter xRow in VxPAR)
 			{
 				if (xRow.ParameterName==sNom)
 				{
 					xRow.Value=oVal;
-					b=true;
+					bEXI=true;
 					break;
 				}
 			}
 		
-			if (!b) AddParameter(sNom,oVal);
+			if (!bEXI) AddParameter(sNom,oVal);
 		}
 		//----------------------------------------------------------------
 		public SQLiteDataReader ExecuteReader(string sCmd)
